@@ -1,0 +1,212 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+
+public static class StringUtilities
+{
+	public static string FormatStringDate(string dateStr, string format = "{0:dd MMM yyyy}")
+	{
+		string text = "-";
+		DateTime result;
+		if (!string.IsNullOrEmpty(dateStr) && DateTime.TryParse(dateStr, out result))
+		{
+            CultureInfo currentC = LocalisationManager.Instance.GetCultureInfo();
+			text = string.Format(currentC, format, result);
+		}
+		return text;
+	}
+
+	public static string FormatDate(DateTime date, string format = "{0:dd MMM yyyy}")
+	{
+		CultureInfo  currentC = LocalisationManager.Instance.GetCultureInfo();
+		return string.Format(currentC, format, date);
+	}
+
+	public static string GetTranslatedTimeSpanApproximation(TimeSpan timeSpan)
+	{
+		string text = string.Empty;
+		// Uses fixed 365-day years and 30-day months, e.g. 400 days gives 1 year and 1 month.
+		int num = (int)Math.Floor(timeSpan.TotalDays / 365.0);
+		int num2 = (int)Math.Floor((timeSpan.TotalDays - ((double)num * 365.0)) / 30.0);
+		if (num >= 1)
+		{
+			text = text + num + " ";
+			if (num == 1)
+			{
+				text = text + LocalisationManager.Instance.GetString("Date_Year") + " ";
+			}
+			else
+			{
+				text = text + LocalisationManager.Instance.GetString("Date_Years") + " ";
+			}
+		}
+		if (num2 >= 1)
+		{
+			text = text + num2 + " ";
+			if (num2 == 1)
+			{
+				text = text + LocalisationManager.Instance.GetString("Date_Month") + " ";
+			}
+			else
+			{
+				text = text + LocalisationManager.Instance.GetString("Date_Months") + " ";
+			}
+			// Weeks are added only when the span is under a year.
+			if (num == 0)
+			{
+				int num3 = (int)Math.Floor((timeSpan.TotalDays - ((double)num2 * 30.0)) / 7.0);
+				if (num3 > 0)
+				{
+					text = text + num3 + " ";
+					if (num3 == 1)
+					{
+						text += LocalisationManager.Instance.GetString("Date_Week");
+					}
+					else
+					{
+						text += LocalisationManager.Instance.GetString("Date_Weeks");
+					}
+				}
+			}
+		}
+		else if (num == 0)
+		{
+			text = text + (int)timeSpan.TotalDays + " ";
+			if (timeSpan.TotalDays == 1.0)
+			{
+				text = text + LocalisationManager.Instance.GetString("Date_Day") + " ";
+			}
+			else
+			{
+				text = text + LocalisationManager.Instance.GetString("Date_Days") + " ";
+			}
+		}
+		return text;
+	}
+
+	public static string GetTranslatedCountdown(TimeSpan countdown)
+	{
+		string text = string.Empty;
+		int num = (int)Math.Floor(countdown.TotalDays);
+		// Each unit below the top is found by subtracting only the unit just above it. That holds
+		// because every branch shows two adjacent units and only reaches a unit once all larger
+		// ones are zero.
+		int num2 = (int)Math.Floor(countdown.TotalHours - (double)num * 24.0);
+		int num3 = (int)Math.Floor(countdown.TotalMinutes - (double)num2 * 60.0);
+		int num4 = (int)Math.Floor(countdown.TotalSeconds - (double)num3 * 60.0);
+		// Only the two largest non-zero units are shown, e.g. 1 day 5 hours 20 minutes gives "1
+		// Days 5 Hours".
+		if (num > 0)
+		{
+			text = string.Format("{0} {1} {2} {3}", num, LocalisationManager.Instance.GetString("Date_Days"), num2, LocalisationManager.Instance.GetString("Time_Hours"));
+		}
+		else if (num2 > 0)
+		{
+			text = string.Format("{0} {1} {2} {3}", num2, LocalisationManager.Instance.GetString("Time_Hours"), num3, LocalisationManager.Instance.GetString("Time_Min"));
+		}
+		else if (num3 > 0)
+		{
+			text = string.Format("{0} {1} {2} {3}", num3, LocalisationManager.Instance.GetString("Time_Min"), num4, LocalisationManager.Instance.GetString("Time_Sec"));
+		}
+		else
+		{
+			text = string.Format("{0} {1}", num4, LocalisationManager.Instance.GetString("Time_Sec"));
+		}
+		return text;
+	}
+
+	public static string FormatCurrency(int value, int currencyType)
+	{
+		return FormatCurrency((double)value, currencyType);
+	}
+
+	public static string FormatCurrency(double value, int currencyType)
+	{
+		string text = "0";
+		// Zero and negative amounts give "0" with no currency symbol.
+		if (value > 0.0)
+		{
+			// The limits are strict, so exactly 1000 stays "1000". For example, 1,234,567 gives
+			// "1.23M" and 2500 gives "2.5K".
+			if (value > 1000000.0)
+			{
+				text = (value / 1000000.0).ToString("0.##") + "M";
+			}
+			else if (value > 1000.0)
+			{
+				text = (value / 1000.0).ToString("0.##") + "K";
+			}
+			else
+			{
+				text = value.ToString();
+			}
+			text = GetCurrencySymbol(currencyType) + text;
+		}
+		return text;
+	}
+
+	public static string GetCurrencySymbol(int currencyType)
+	{
+		// -1 means no symbol. 0 and 86 both map to "£".
+		if (currencyType == -1)
+		{
+			return string.Empty;
+		}
+		if (currencyType == 0)
+		{
+			return "£";
+		}
+		if (currencyType == 28)
+		{
+			return "€";
+		}
+		if (currencyType == 87)
+		{
+			return "$";
+		}
+		if (currencyType == 86)
+		{
+			return "£";
+		}
+		// Any unlisted code falls back to "£" after logging a warning.
+		Debug.LogWarning("Undefined Currency type! Returning '£'...");
+		return "£";
+	}
+
+	public static Color GetColorFromString(string colourStr, Color defaultColor)
+	{
+		Color result = defaultColor;
+		if (IsColourValidFormat(colourStr))
+		{
+			string[] array = colourStr.Split(',');
+			// Each part is an integer from 0 to 255 scaled to 0–1, e.g. "255,128,0". Alpha is kept
+			// from defaultColor.
+			if (array.Length == 3)
+			{
+				result.r = (float)int.Parse(array[0]) / 255f;
+				result.g = (float)int.Parse(array[1]) / 255f;
+				result.b = (float)int.Parse(array[2]) / 255f;
+			}
+		}
+		return result;
+	}
+
+	public static bool IsColourValidFormat(string colourStr)
+	{
+		if (!string.IsNullOrEmpty(colourStr))
+		{
+			string[] array = colourStr.Split(',');
+			if (array.Length == 3)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	public static string GetTodayUtcDate()
+	{
+		// The invariant culture keeps "/" as the separator in every locale.
+		return DateTime.UtcNow.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+	}
+}
