@@ -1,4 +1,4 @@
-using PrismHelper;
+using static PrismHelper;
 
 /// <summary>
 /// Log record for a favourite being added; object_id holds whichever id the caller passes, with no

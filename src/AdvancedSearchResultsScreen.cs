@@ -66,7 +66,7 @@ public class AdvancedSearchResultsScreen : TabsContainerScreen
         bool success = true;
         string outcomeStr = string.Empty;
         // If the response type matches none of these branches, players are shown with no notice.
-        if (playerResponseType == DataResponseTypes.PLAYERS_RESPONSE_TYPE.ERROR)
+        if (playerResponseType == DataResponseTypes.PLAYERS_RESPONSE_TYPE.NONE)
 		{
 			outcomeStr = "ERROR";
 			success = false;

@@ -58,7 +58,7 @@ public class BottomBar : WidgetBase
 
     private void OnFavouritesClicked()
     {
-        game.UiManager.ShowFavouritesScreen(GameConstants.FAVOURITE_TYPES.PLAYERS);
+        game.UiManager.ShowFavouritesScreen((int)FavouritesScreen.FavouritesTabsType.Players);
     }
 
     private void OnSearchClicked()

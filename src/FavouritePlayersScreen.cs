@@ -24,8 +24,8 @@ public class FavouritePlayersScreen : ScreenBase
 		favouritePlayersList = new List<Player>();
 		// A null favourites list leaves the empty list from the line above, so the count check
 		// below never sees null.
-		if(game.GetUserData().favouritePlayers != null)
-			favouritePlayersList = game.GetUserData().favouritePlayers;
+		if(Game.userData.favouritePlayers != null)
+			favouritePlayersList = Game.userData.favouritePlayers;
 		
 		if(favouritePlayersList.Count > 0)
 		{
@@ -48,7 +48,7 @@ public class FavouritePlayersScreen : ScreenBase
 		foreach(Player player in players) {
 
 			PlayerSearchElement searchElement;
-			searchElement = UIHelper.AddPlayerSearchElement(game, player, playerListParent, false, false);
+			searchElement = UiUtilities.AddPlayerSearchElement(game, player, playerListParent, false, false);
 			playerSearchElements.Add(searchElement);
 
 		}

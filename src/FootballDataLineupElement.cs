@@ -53,7 +53,7 @@ public class FootballDataLineupElement : WidgetBase
         }
 
         // Any card type other than the three known ones shows the icon with its default sprite.
-        if (lineupData.cardType != FootballDataMatchScreen.LineupData.LineupDataCardType.NONE)
+        if (lineupData.cardType != FootballDataMatchScreen.LineupData.LineupDataCardType.None)
         {
             cardIcon.gameObject.SetActive(true);
 

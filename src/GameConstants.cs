@@ -106,6 +106,10 @@ public static class GameConstants
 	public const string URL_PARAM_TOKENS_HASH = "&thsh=";
 	public const string URL_PARAM_CLIENT_VERSION = "&clVer=";
 	public const string URL_PARAM_CLIENT_TYPE = "&clType=";
+	public const string URL_PARAM_QUERY = "&q=";
+	public const string URL_PARAM_TAB = "&tab=";
+	public const string URL_PARAM_OPERATION = "&op=";
+	public const string URL_PARAM_PRICE = "&price=";
 
 	/// <summary>
 	/// These link parameters use the same "&amp;name=" form and go on the SELTADEX_API_LINK_URL query.
@@ -676,6 +680,20 @@ public static class GameConstants
 		SEARCH_DIRECT_MATCH = 1,
 		AFTER_SEARCH_REQUEST = 2,
 		API_LINK_FEEDBACK = 3
+	}
+
+	// Free player operations sent to the backend
+	public enum FREE_PLAYER_OPERATION_TYPES
+	{
+		OPERATION_FREE_PLAYER_ADD = 1,
+		OPERATION_FREE_PLAYER_EXPIRED = 2,
+		OPERATION_FREE_PLAYER_REMOVE = 3
+	}
+
+	// Tab suffix of a search request; the club profile opens for CLUB_REPORT
+	public enum SEARCH_REQUEST_SORTING_ORDER
+	{
+		CLUB_REPORT = 1
 	}
 
 	// Main URLs

@@ -488,7 +488,7 @@ public class GameHandler
 			if (players.Count == 0)
 			{
 				Debug.LogWarning("No players found");
-				game.UiManager.ShowSearchScreen(canShowPopUp: true, isForPlayer: true);
+				game.UiManager.ShowSearchScreen(apiLinkFeedbackEnabled: true, apiLinkFeedbackIsPlayer: true);
 				break;
 			}
 			{
@@ -499,7 +499,7 @@ public class GameHandler
 				if (game.UiManager.GetCurrentScreen() is PlayerProfileScreen)
 				{
 					PlayerProfileScreen playerProfileScreen = game.UiManager.GetCurrentScreen() as PlayerProfileScreen;
-					playerProfileScreen.AddApiLinkFeedbackButton(canShowPopUp: true);
+					playerProfileScreen.AddApiLinkFeedbackButton(wrongPlayer: true);
 				}
 				break;
 			}
@@ -508,7 +508,7 @@ public class GameHandler
 			if (clubs.Count == 0)
 			{
 				Debug.LogWarning("No clubs found");
-				game.UiManager.ShowSearchScreen(canShowPopUp: true, isForPlayer: false);
+				game.UiManager.ShowSearchScreen(apiLinkFeedbackEnabled: true, apiLinkFeedbackIsPlayer: false);
 				break;
 			}
 			{
@@ -517,7 +517,7 @@ public class GameHandler
 				if (game.UiManager.GetCurrentScreen() is ClubProfileScreen)
 				{
 					ClubProfileScreen clubProfileScreen = game.UiManager.GetCurrentScreen() as ClubProfileScreen;
-					clubProfileScreen.AddApiLinkFeedbackButton(canShowPopUp: true);
+					clubProfileScreen.AddApiLinkFeedbackButton(wrongClub: true);
 				}
 				break;
 			}
@@ -628,7 +628,7 @@ public class GameHandler
 				// If the search screen is not open it is created and initialised here before
 				// results are added, so results are never lost when the user has navigated away.
 				searchScreen = (game.UiManager.ShowScreen("UI/Screens/Search/SearchScreen") as SearchScreen);
-				searchScreen.Init(game, isForPlayer: false, isForAdvanced: false);
+				searchScreen.Init(game, apiLinkFeedbackEnabled: false, apiLinkFeedbackIsPlayer: false);
 			}
 			searchScreen.AddResults(playerResponseType, players, clubResponseType, clubs);
 		}
@@ -658,7 +658,7 @@ public class GameHandler
 			if (searchSource == GameConstants.SEARCH_SOURCE.API_LINK_FEEDBACK && game.UiManager.GetCurrentScreen() is PlayerProfileScreen)
 			{
 				PlayerProfileScreen playerProfileScreen = game.UiManager.GetCurrentScreen() as PlayerProfileScreen;
-				playerProfileScreen.AddApiLinkFeedbackButton(canShowPopUp: false);
+				playerProfileScreen.AddApiLinkFeedbackButton(wrongPlayer: false);
 			}
 		}
 		else if (game.UiManager.GetCurrentScreen() is SearchScreen)
@@ -689,7 +689,7 @@ public class GameHandler
 			if (searchSource == GameConstants.SEARCH_SOURCE.API_LINK_FEEDBACK && game.UiManager.GetCurrentScreen() is ClubProfileScreen)
 			{
 				ClubProfileScreen clubProfileScreen = game.UiManager.GetCurrentScreen() as ClubProfileScreen;
-				clubProfileScreen.AddApiLinkFeedbackButton(canShowPopUp: false);
+				clubProfileScreen.AddApiLinkFeedbackButton(wrongClub: false);
 			}
 		}
 		else if (game.UiManager.GetCurrentScreen() is SearchScreen)
@@ -863,7 +863,7 @@ public class GameHandler
 		}
 		// Saving and setting DONE happen only on the first request. A later reply in another state
 		// updates the preferences in memory without saving them.
-		if (game.UserDataStatus == Game.USER_DATA_REQUEST_STATUS.NONE)
+		if (game.UserDataStatus == Game.USER_DATA_REQUEST_STATUS.IN_PROGRESS)
 		{
 			if (GameSettings.ChineseBuild)
 			{

@@ -41,7 +41,7 @@ public class GenericListTabBase : TabBase
 		RemovePlayers();
 		foreach (var player in players)
 		{
-			PlayerSearchElement oneElement = UIHelper.AddPlayerSearchElement(game, player, elementsParent, false, false);
+			PlayerSearchElement oneElement = UiUtilities.AddPlayerSearchElement(game, player, elementsParent, false, false);
 			playerElements.Add(oneElement);
 		}
 	}
@@ -69,7 +69,7 @@ public class GenericListTabBase : TabBase
 		RemoveClubs();
 		foreach (var club in clubs)
 		{
-			ClubSearchElement oneElement = UIHelper.AddClubSearchElement(game, club, elementsParent, favourite:false);
+			ClubSearchElement oneElement = UiUtilities.AddClubSearchElement(game, club, elementsParent);
 			clubElements.Add(oneElement);
 		}
 	}
@@ -100,7 +100,7 @@ public class GenericListTabBase : TabBase
 
 		foreach (var nation in orderedNations)
 		{
-			GameObject prefab = game.GetPrefabPool().GetPrefab("UI/Widgets/NationSearchElement");
+			GameObject prefab = game.PrefabPool.GetPrefab("UI/Widgets/NationSearchElement");
 			GameObject instance = Instantiate(prefab);
 			// Passing false keeps the prefab's local layout values instead of preserving its world
 			// position under the new parent.

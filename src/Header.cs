@@ -132,7 +132,7 @@ public class Header : WidgetBase
 
     void OnTokensClicked()
     {
-        game.ShowRewardedVideo(LiteTokenType.Reward_Video);
+        game.ShowRewardedVideo();
     }
 
     protected override void OnDestroy()

@@ -10,7 +10,7 @@ public class NumberSelector : SelectorBase
 
     #region SerializeFields
 
-    [Header("Number Selector")]
+    [UnityEngine.Header("Number Selector")]
     [UnityEngine.SerializeField]
     private TextMeshProUGUI titleText;
 

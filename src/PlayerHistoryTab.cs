@@ -133,7 +133,7 @@ public class PlayerHistoryTab : PlayerTabBase
             ClubToName = lastClubToName,
             ClubToNation = lastClubToNation,
             TransferFee = playerHistory.StaffHistoryTransferFee,
-            TransferFeeCurrency = playerHistory.StaffHistoryTransferFeeCurrency > 0 ? playerHistory.StaffHistoryTransferFeeCurrency : (int)GameConstants.CURRENCIES.BRITISH_POUND
+            TransferFeeCurrency = playerHistory.StaffHistoryTransferFeeCurrency > 0 ? playerHistory.StaffHistoryTransferFeeCurrency : CurrencyUtilities.CURRENCY_CODE_BRITISH_POUND
         };
 
         return playerTransfer;

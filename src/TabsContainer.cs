@@ -274,7 +274,7 @@ public class TabsContainer : WidgetBase
 			TabNameItem item = tabNames[i];
 			// Compared by name, so values of different enum types with the same name both count as
 			// selected.
-			if (item.TabType.ToString() == selectedTab.ToString())
+			if (item.TabType.ToString() == this.selectedTab.ToString())
 			{
 				item.SetSelected();
 			}

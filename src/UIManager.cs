@@ -352,7 +352,7 @@ public class UIManager : MonoBehaviour {
         return newDialog;
     }
 
-    public GenericDialog ShowGenericDialog(string title, string dialogText, string buttonText, UnityEngine.Events.UnityAction callback) {
+    public GenericDialog ShowGenericDialog(string title, string dialogText, string buttonText, UnityEngine.Events.UnityAction callback = null) {
         DialogBase dialog = ShowDialog("UI/Dialogs/GenericDialog");
         GenericDialog genericDialog = dialog as GenericDialog;
         genericDialog.Init(game, title, dialogText, buttonText, callback);

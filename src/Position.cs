@@ -1,0 +1,7 @@
+/// <summary>
+/// Player position value sent with advanced search positions.
+/// </summary>
+public enum Position
+{
+    UNKNOWN = 0
+}

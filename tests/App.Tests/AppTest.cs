@@ -1,0 +1,53 @@
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Boots the app as the host does, against the backend stand-in started in this process, with a fresh data folder
+/// per test (so a fresh device for the stand-in).
+/// </summary>
+public abstract class AppTest : IDisposable
+{
+    static readonly Lazy<int> serverPort = new Lazy<int>(() =>
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        StandInServer.Start(port);
+        return port;
+    });
+
+    protected readonly HostSession App = new HostSession();
+    readonly string dataPath = Path.Combine(Path.GetTempPath(), "app-test-" + Guid.NewGuid().ToString("N"));
+
+    protected AppTest()
+    {
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+        Environment.SetEnvironmentVariable("SERVER_STANDIN", "http://127.0.0.1:" + serverPort.Value);
+    }
+
+    /// <summary>Starts the app (again, on the same data folder) and waits for the given screen.</summary>
+    protected void Start<TScreen>(string link = null) where TScreen : ScreenBase
+    {
+        App.Load(link);
+        Assert.True(App.RunUntil(() => App.CurrentScreen is TScreen, 20), "no " + typeof(TScreen).Name + ":\n" + App.Render());
+    }
+
+    /// <summary>Renders the screen, then taps the first control whose line holds the words.</summary>
+    protected void Tap(string words, string text = null)
+    {
+        Assert.True(App.Tap(words, text), "nothing to tap holds '" + words + "':\n" + App.Render());
+        App.Run(0.1f);
+    }
+
+    protected bool Wait(Func<bool> condition, float seconds = 10) => App.RunUntil(condition, seconds);
+
+    public void Dispose()
+    {
+        PlayerLoop.Reset();
+        try { Directory.Delete(dataPath, true); } catch (IOException) { }
+    }
+}
