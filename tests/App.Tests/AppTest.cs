@@ -36,6 +36,20 @@ public abstract class AppTest : IDisposable
         Assert.True(App.RunUntil(() => App.CurrentScreen is TScreen, 20), "no " + typeof(TScreen).Name + ":\n" + App.Render());
     }
 
+    /// <summary>A first start that skips each step of the first-time flow, up to the home screen.</summary>
+    protected void StartAtHome()
+    {
+        Start<FtueChooseFavouritesScreen>();
+        Tap("skipButton");
+        Assert.True(Wait(() => App.Render().Contains("Choose your favourite player")), App.Render());
+        foreach (Type step in new[] { typeof(FtueEnableNotificationsScreen), typeof(FtueKeyFeaturesScreen), typeof(HomeScreenNew) })
+        {
+            ScreenBase before = App.CurrentScreen;
+            Tap("skipButton");
+            Assert.True(Wait(() => App.CurrentScreen != before && step.IsInstanceOfType(App.CurrentScreen), 20), "no " + step.Name + ":\n" + App.Render());
+        }
+    }
+
     /// <summary>Renders the screen, then taps the first control whose line holds the words.</summary>
     protected void Tap(string words, string text = null)
     {

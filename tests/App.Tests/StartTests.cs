@@ -22,6 +22,9 @@ public class StartTests : AppTest
     }
 
     [Fact]
+    public void SkippingTheFirstTimeFlowReachesHome() => StartAtHome();
+
+    [Fact]
     public void WithoutTheBackendTheConnectionErrorDialogShowsAndRetries()
     {
         Environment.SetEnvironmentVariable("SERVER_STANDIN", "http://127.0.0.1:9");
