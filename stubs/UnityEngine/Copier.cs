@@ -169,11 +169,14 @@ namespace UnityEngine
             return instance;
         }
 
-        static GameObject Child(GameObject owner, string name)
+        // In a scene a referenced object sits in a container of its own, which the scripts show and hide
+        // through transform.parent: so the blank child gets a blank holder between it and the owner.
+        static GameObject Child(GameObject owner, string name, bool holder = true)
         {
+            var parent = holder ? Child(owner, name, false) : owner;
             var child = new GameObject(name, owner.asset, true);
-            child.transform.parentTransform = owner.transform;
-            owner.transform.children.Add(child.transform);
+            child.transform.parentTransform = parent.transform;
+            parent.transform.children.Add(child.transform);
             return child;
         }
     }
