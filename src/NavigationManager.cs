@@ -197,10 +197,10 @@ public sealed class NavigationManager
                     game.LoadHomeScreenNew();
                     break;
 				case "UI/Screens/PlayerProfile/PlayerProfileScreen":
-					game.GameRequester.PerformSearchForPlayerId(data.parameters.playerId, SEARCH_SOURCE: GameConstants.SEARCH_SOURCE.NONE, tabSuffix: data.parameters.tabSuffix);
+					game.GameRequester.PerformSearchForPlayerId(data.parameters.playerId, SEARCH_SOURCE: GameConstants.SEARCH_SOURCE.NONE, redirectTabSuffix: data.parameters.tabSuffix);
 					break;
 				case "UI/Screens/ClubProfile/ClubProfileScreen":
-					game.GameRequester.PerformSearchForClubId(data.parameters.clubId, SEARCH_SOURCE: GameConstants.SEARCH_SOURCE.NONE, tabSuffix: data.parameters.tabSuffix);
+					game.GameRequester.PerformSearchForClubId(data.parameters.clubId, SEARCH_SOURCE: GameConstants.SEARCH_SOURCE.NONE, redirectTabSuffix: data.parameters.tabSuffix);
 					break;
 				case "UI/Screens/NationProfile/NationProfileScreen":
 					game.GameRequester.PerformSearchForNationId(data.parameters.nationId);
