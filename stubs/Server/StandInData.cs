@@ -63,6 +63,7 @@ public class StandInData
             players.Add(player);
             Expand(player, positionFields, "_positions");
             Expand(player, attributeFields, "_attributes");
+            player["BestPosition"] = BestPositionMasks[Int(player, "BestPosition")];
             JsonObject club = clubs[Int(player, "StaffClubContracted")], nation = nations[Int(player, "StaffNation")];
             player["ClubName"] = Str(club, "ClubName");
             player["ClubNation"] = Int(club, "ClubNation");
@@ -86,6 +87,10 @@ public class StandInData
             if (clubs.TryGetValue(Int(player, "StaffSeniorDebutClubFor"), out JsonObject debutClub))
             {
                 player["SrDebutClub"] = Str(debutClub, "ClubName");
+            }
+            if (clubs.TryGetValue(Int(player, "StaffSeniorDebutClubAgainst"), out JsonObject debutAgainst))
+            {
+                player["SrDebutClubAgainst"] = Str(debutAgainst, "ClubName");
             }
             foreach (JsonObject row in player["History"]?.AsArray() ?? new JsonArray())
             {
@@ -550,10 +555,13 @@ public class StandInData
         return (int)Math.Floor((DateTime.Now - DateTime.Parse(Dob(player), CultureInfo.InvariantCulture)).TotalDays / 365.2425);
     }
 
+    // The app reads BestPosition as a mask, one bit a position; data.json holds the position's index
+    static readonly int[] BestPositionMasks = { 1, 2, 16, 8, 4, 64, 32, 128, 1024, 512, 256, 8192, 4096, 2048, 16384 };
+
     // 0 goalkeeper, 1 defender, 2 midfielder, 3 attacker, from the best position's index
     static int Line(JsonObject player)
     {
-        int best = Int(player, "BestPosition");
+        int best = Array.IndexOf(BestPositionMasks, Int(player, "BestPosition"));
         return best == 0 ? 0 : best <= 6 ? 1 : best <= 10 ? 2 : 3;
     }
 
