@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Runs a registered request again once its interval has passed since StartTimer was last called
-/// for its key. Each StartTimer gives one run; keys that were never added are ignored.
+/// Runs a registered request again each time its interval has passed since Add, its last run, or
+/// StartTimer was last called for its key; keys that were never added are ignored.
 /// </summary>
 public class AutoRefreshHelper : MonoBehaviour
 {
@@ -22,6 +22,7 @@ public class AutoRefreshHelper : MonoBehaviour
     {
         intervals[key] = seconds;
         requests[key] = request;
+        startTimes[key] = Time.time;
     }
 
     public void StartTimer(string key)
@@ -38,7 +39,7 @@ public class AutoRefreshHelper : MonoBehaviour
         {
             if (Time.time - startTimes[key] >= intervals[key])
             {
-                startTimes.Remove(key);
+                startTimes[key] = Time.time;
                 requests[key].Invoke();
             }
         }
