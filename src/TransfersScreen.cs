@@ -23,6 +23,8 @@ public class TransfersScreen : ScreenBase
         // The tabs container must exist before either list is filled, because both Add methods
         // look up tabs in it.
         AddRumoursAndTransfersTabsContainer(redirectTabSuffix);
+        AddTopTransfersCarousel();
+        game.GameRequester.RequestPlayerTopTransfersData();
 
         if (game.PlayerTransfersList.Count > 0) {
             AddPlayerTransfersList(game.PlayerTransfersList);
