@@ -542,6 +542,10 @@ public class GameHandler
 			PlayerTodaysBirthdaysReceived = true;
 			game.PlayerTodaysBirthdays = players;
 			game.RandomisePlayerTodaysBirthdays();
+			if (game.UiManager.GetCurrentScreen() is BirthdaysScreen)
+			{
+				(game.UiManager.GetCurrentScreen() as BirthdaysScreen).AddPlayerTodaysBirthdays(game.PlayerTodaysBirthdays);
+			}
 			break;
 		case WebServicesHelper.QUERY_MODE.PLAYER_COMPARISON_CHOOSE_SEARCH:
 			HandlePlayerComparisonChooseSearchReceived(playerResponseType, players);
