@@ -119,6 +119,11 @@ public class StandInData
     public JsonObject Answer(string path, NameValueCollection q, string body)
     {
         Device device = GetDevice(q["uniqueid"]);
+        // STANDIN_EMPTY_LISTS=1 answers trending, the carousel, (top) transfers, rumours and birthdays empty
+        if (Environment.GetEnvironmentVariable("STANDIN_EMPTY_LISTS") == "1" && (q["bday"] != null || q["q"] == "trending" || new[] { "Carousel", "fmdbtransfers", "fmdbtoptransfers", "fmdbrumours" }.Contains(q["listname"])))
+        {
+            return R(("Players", NORMAL, new JsonArray()));
+        }
         switch (path)
         {
             case "/api/nationslist":
