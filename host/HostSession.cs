@@ -127,7 +127,7 @@ public class HostSession
             var inner = new List<string>();
             foreach (Transform child in t) Texts(child, inner);
             string own = Text(t.gameObject);
-            if (own != null && !(control is Button)) inner.Insert(0, own);
+            if (own != null) inner.Insert(0, own);
             string kind = control is Button ? "button" : "input";
             lines.Add("[" + Controls.Count + "] " + kind + " " + t.gameObject.name + (inner.Count > 0 ? ": " + string.Join(" | ", inner) : ""));
             return;
