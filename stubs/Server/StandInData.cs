@@ -336,7 +336,8 @@ public class StandInData
                 }
                 if (operation == 1 && GetPlayer(id) != null)
                 {
-                    device.FreePlayers[id] = DateTime.UtcNow.AddHours(Int(root, "freePlayerHours"));
+                    string hours = Environment.GetEnvironmentVariable("STANDIN_FREE_PLAYER_HOURS");
+                    device.FreePlayers[id] = DateTime.UtcNow.AddHours(hours != null ? double.Parse(hours, CultureInfo.InvariantCulture) : Int(root, "freePlayerHours"));
                 }
                 else if (operation > 1)
                 {
