@@ -128,7 +128,7 @@ public class HostSession
             foreach (Transform child in t) Texts(child, inner);
             string own = Text(t.gameObject);
             if (own != null) inner.Insert(0, own);
-            string kind = control is Button ? "button" : "input";
+            string kind = control is Button ? "button" : control is OpenHyperlink ? "link" : "input";
             lines.Add("[" + Controls.Count + "] " + kind + " " + t.gameObject.name + (inner.Count > 0 ? ": " + string.Join(" | ", inner) : ""));
             return;
         }
@@ -159,12 +159,12 @@ public class HostSession
     {
         foreach (Component c in go.GetComponents<Component>())
         {
-            if (c is Button || c is TMP_InputField) return c;
+            if (c is Button || c is TMP_InputField || c is OpenHyperlink) return c;
         }
         return null;
     }
 
-    /// <summary>Taps control n of the last Render, or types text into it and submits it; false when there is no such control.</summary>
+    /// <summary>Taps control n of the last Render, or types text into it and submits it (taps those words of a link text); false when there is no such control.</summary>
     public bool Tap(int n, string text = null)
     {
         if (n < 1 || n > Controls.Count || Controls[n - 1] == null) return false;
@@ -187,6 +187,11 @@ public class HostSession
                 input.text = text;
                 input.onEndEdit.Invoke(text);
                 input.onSubmit.Invoke(text);
+                break;
+            case OpenHyperlink link:
+                // The pointer goes on the words given (the text's start without), as the TMP stand-in lays the text out.
+                Input.mousePosition = new Vector3(text == null ? 0 : link.GetComponent<TMP_Text>().text.IndexOf(text), 0);
+                link.OnPointerClick(null);
                 break;
         }
     }

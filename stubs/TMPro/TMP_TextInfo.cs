@@ -1,5 +1,6 @@
 // Stands in for TextMesh Pro's text info, links and TMP_TextUtilities. The links come from the <link="id">...</link>
-// tags in the text, in order; with no laid-out glyphs and no pointer, FindIntersectingLink finds none (-1).
+// tags in the text, in order. No glyphs are laid out: FindIntersectingLink takes the text as one line, one unit per
+// character of its text (tags counted) from x = 0, and finds the link whose <link>...</link> span holds the pointer's x.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -25,6 +26,14 @@ namespace TMPro
 
     public static class TMP_TextUtilities
     {
-        public static int FindIntersectingLink(TMP_Text text, Vector3 position, Camera camera) => -1;
+        private static readonly Regex Spans = new Regex("<link=.*?</link>", RegexOptions.Singleline);
+
+        public static int FindIntersectingLink(TMP_Text text, Vector3 position, Camera camera)
+        {
+            var spans = Spans.Matches(text.text ?? "");
+            for (int i = 0; i < spans.Count; i++)
+                if (position.x >= spans[i].Index && position.x < spans[i].Index + spans[i].Length) return i;
+            return -1;
+        }
     }
 }

@@ -102,7 +102,7 @@ namespace UnityEngine
             {
                 var prefab = new GameObject(name, true, true);
                 string scriptName = prefabScripts.TryGetValue(name, out var mapped) ? mapped : name;
-                var script = ScriptTypes().FirstOrDefault(t => string.Equals(t.Name, scriptName, StringComparison.OrdinalIgnoreCase));
+                var script = ScriptType(scriptName);
                 if (script != null) prefab.AddComponent(script);
                 asset = type == typeof(GameObject) ? prefab : (Object)prefab.GetComponent(type);
             }
@@ -112,6 +112,8 @@ namespace UnityEngine
             return asset;
         }
         public static T[] LoadAll<T>(string path) where T : Object => Array.Empty<T>();
+
+        internal static Type ScriptType(string name) => ScriptTypes().FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase));
 
         static List<Type> scripts;
         static IEnumerable<Type> ScriptTypes() => scripts ??= AppDomain.CurrentDomain.GetAssemblies()

@@ -123,6 +123,8 @@ namespace UnityEngine
     {
         static readonly List<Type> filling = new List<Type>();   // the component types being filled, outermost first
         const int MaxDepth = 5;
+        // The scripts a prefab's part carries that no field names (what the prefab files would say), by the part's name.
+        static readonly Dictionary<string, string> partScripts = new Dictionary<string, string> { { "legalInfo", "OpenHyperlink" } };
 
         internal static void Fill(Component c)
         {
@@ -174,6 +176,7 @@ namespace UnityEngine
             var child = new GameObject(name, owner.asset, true);
             child.transform.parentTransform = owner.transform;
             owner.transform.children.Add(child.transform);
+            if (partScripts.TryGetValue(name, out var script)) child.AddComponent(Resources.ScriptType(script));
             return child;
         }
     }

@@ -41,10 +41,11 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         public static int touchCount => 0;
-        public static Vector3 mousePosition => Vector3.zero;
+        /// <summary>Where the pointer is; the host places it for a tap (see TMP_TextUtilities).</summary>
+        public static Vector3 mousePosition { get; set; }
 
         internal static void NextFrame() { lock (gate) { up = down; down = fed; fed = new HashSet<KeyCode>(); } }
-        internal static void Reset() { lock (gate) { fed.Clear(); down.Clear(); up.Clear(); } }
+        internal static void Reset() { lock (gate) { fed.Clear(); down.Clear(); up.Clear(); } mousePosition = Vector3.zero; }
     }
 
     public enum KeyCode
