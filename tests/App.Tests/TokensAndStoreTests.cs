@@ -56,6 +56,7 @@ public class TokensAndStoreTests : AppTest
     public void TheVideoButtonGoesAtTheDailyLimitAndComesBackOnAnotherDay()
     {
         StartAtHome();
+        Assert.True(Wait(() => App.Render().Contains("watchRewardedVideoButton")), App.Render());
         UserProfile profile = Game.userData.profile;
         profile.rewardedVideosTodayString = StringUtilities.GetTodayUtcDate();
         profile.rewardedVideosWatchedToday = 50;
