@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Json;
 using System.Text.Json.Nodes;
 
 /// <summary>
@@ -34,7 +35,10 @@ public class StandInData
     readonly Dictionary<int, JsonObject> nations = new Dictionary<int, JsonObject>();
     readonly Dictionary<int, JsonObject> clubs = new Dictionary<int, JsonObject>();
     readonly List<JsonObject> players = new List<JsonObject>();
-    readonly Dictionary<string, Device> devices = new Dictionary<string, Device>();
+    Dictionary<string, Device> devices = new Dictionary<string, Device>();
+    // The file that keeps the devices' state from one run to the next, as the real backend does; none in the tests
+    string statePath;
+    static readonly JsonSerializerOptions StateOptions = new JsonSerializerOptions { IncludeFields = true };
 
     public string RouterKey => (string)root["routerKey"];
     public string DataKey { get; }
@@ -99,6 +103,23 @@ public class StandInData
         foreach (JsonObject club in clubs.Values)
         {
             club["RumourCount"] = RumouredTo(club).Count;
+        }
+    }
+
+    public void KeepState(string path)
+    {
+        statePath = path;
+        if (File.Exists(path))
+        {
+            devices = JsonSerializer.Deserialize<Dictionary<string, Device>>(File.ReadAllText(path), StateOptions);
+        }
+    }
+
+    public void SaveState()
+    {
+        if (statePath != null)
+        {
+            File.WriteAllText(statePath, JsonSerializer.Serialize(devices, StateOptions));
         }
     }
 

@@ -28,9 +28,13 @@ public class StandInServer
         listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
     }
 
-    public static StandInServer Start(int port, string dataPath = null)
+    public static StandInServer Start(int port, string dataPath = null, string statePath = null)
     {
         StandInServer server = new StandInServer(port, dataPath);
+        if (statePath != null)
+        {
+            server.data.KeepState(statePath);
+        }
         server.listener.Start();
         new Thread(server.Loop) { IsBackground = true, Name = "StandInServer" }.Start();
         return server;
@@ -104,6 +108,7 @@ public class StandInServer
                     return;
                 }
                 JsonObject response = data.Answer(path, query, body);
+                data.SaveState();
                 if (response == null)
                 {
                     Write(context, 200, "ok");
