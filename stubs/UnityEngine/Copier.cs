@@ -169,9 +169,15 @@ namespace UnityEngine
             return instance;
         }
 
+        // The child sits in a blank holder of its own, as a scene's part sits in its section, so hiding its parent hides only that part.
         static GameObject Child(GameObject owner, string name)
         {
-            var child = new GameObject(name, owner.asset, true);
+            var holder = Attach(owner, new GameObject(name + " holder", owner.asset, true));
+            return Attach(holder, new GameObject(name, owner.asset, true));
+        }
+
+        static GameObject Attach(GameObject owner, GameObject child)
+        {
             child.transform.parentTransform = owner.transform;
             owner.transform.children.Add(child.transform);
             return child;
