@@ -217,6 +217,8 @@ public class LocalisationManager : Singleton<LocalisationManager>
         string filePath = Path.Combine(Application.streamingAssetsPath, fileName);
 
         string dataAsJson = null;
+        try
+        {
         // On Android, StreamingAssets lives inside the package, so File cannot read it and WWW is
         // used. This loop waits for the download while blocking the main thread.
         if (Application.platform == RuntimePlatform.Android)
@@ -230,8 +232,6 @@ public class LocalisationManager : Singleton<LocalisationManager>
             dataAsJson = File.ReadAllText(filePath);
         }
 
-        try
-        {
             LocalisationData loadedData = JsonUtility.FromJson<LocalisationData>(dataAsJson);
 
             // A later entry with the same key overwrites an earlier one and does not throw. A file
