@@ -20,7 +20,7 @@ namespace UnityEngine
         /// <summary>The GameObjects in the scene (not prefab assets), in creation order.</summary>
         public static IReadOnlyList<GameObject> GameObjects => liveObjects;
 
-        /// <summary>One frame: input, Start for new behaviours, Update, coroutines (web responses included), end-of-frame waits, destroys.</summary>
+        /// <summary>One frame: input, Start for new behaviours, Update, coroutines (web responses included), destroys (before rendering, as in Unity), end-of-frame waits.</summary>
         public static void RunFrame()
         {
             Time.NextFrame();
@@ -30,12 +30,12 @@ namespace UnityEngine
             foreach (var mb in behaviours.ToArray())
                 if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Call(mb, "Update");
             ResumeCoroutines(false);
-            ResumeCoroutines(true);
             foreach (var d in pendingDestroys.Where(d => d.time <= Time.time).ToList())
             {
                 pendingDestroys.Remove(d);
                 DestroyNow(d.target);
             }
+            ResumeCoroutines(true);
         }
 
         /// <summary>Destroys every object and clears all engine state (objects, coroutines, input, time, resources).</summary>
