@@ -44,7 +44,13 @@ public static class Program
         if (words[0] == "back") session.Back();
         else if (words[0] == "wait" && words.Length > 1 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) session.Run(seconds);
         else if (words[0] == "link" && words.Length > 1) session.Deeplinks.onDeeplink(words[1]);
+        else if (words[0] == "notify" && words.Length > 1)
+        {
+            // A push notification about a player, tapped, as the device hands it to the plug-in.
+            var data = new System.Collections.Generic.Dictionary<string, string> { ["playerId"] = words[1] };
+            UTNotifications.Manager.Instance.SimulateClick(new UTNotifications.ReceivedNotification { id = 1, userData = data });
+        }
         else if (int.TryParse(words[0], out int n) && session.Tap(n, words.Length > 1 ? words[1] : null)) { }
-        else Console.WriteLine("? type N, N text, back, wait S, link URL or quit");
+        else Console.WriteLine("? type N, N text, back, wait S, link URL, notify PLAYER_ID or quit");
     }
 }
