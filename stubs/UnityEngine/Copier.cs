@@ -169,7 +169,11 @@ namespace UnityEngine
             return instance;
         }
 
-        static GameObject Child(GameObject owner, string name)
+        // As in a scene, each referenced object sits in a holder of its own (a row, a group), which the app reaches as its
+        // transform.parent to hide or tint it.
+        static GameObject Child(GameObject owner, string name) => Attach(Attach(owner, name + " holder"), name);
+
+        static GameObject Attach(GameObject owner, string name)
         {
             var child = new GameObject(name, owner.asset, true);
             child.transform.parentTransform = owner.transform;
