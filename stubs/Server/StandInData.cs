@@ -550,11 +550,11 @@ public class StandInData
         return (int)Math.Floor((DateTime.Now - DateTime.Parse(Dob(player), CultureInfo.InvariantCulture)).TotalDays / 365.2425);
     }
 
-    // 0 goalkeeper, 1 defender, 2 midfielder, 3 attacker, from the best position's index
+    // 0 goalkeeper, 1 defender, 2 midfielder, 3 attacker, from the best position's bit (GK 1 ... WBL 64, DMC 128 ... MC 1024, then AM and ST)
     static int Line(JsonObject player)
     {
         int best = Int(player, "BestPosition");
-        return best == 0 ? 0 : best <= 6 ? 1 : best <= 10 ? 2 : 3;
+        return best <= 1 ? 0 : best <= 64 ? 1 : best <= 1024 ? 2 : 3;
     }
 
     static string FullName(JsonObject player)
