@@ -45,11 +45,28 @@ public class HostSession
         Game = Root.GetComponent<Game>();
         UiManager = Root.GetComponent<UIManager>();
 
+        PitchPrefab();
         Deeplinks = new GameObject("UnityDeeplinks").AddComponent<UnityDeeplinks>();
         if (!string.IsNullOrEmpty(link))
         {
             Deeplinks.onDeeplink(link);
         }
+    }
+
+    /// <summary>The advanced search pitch, as its prefab holds it: a position for each title the backend knows, labelled.</summary>
+    static void PitchPrefab()
+    {
+        var pitch = Resources.Load<GameObject>("UI/Widgets/AdvancedSearch/AdvancedSearchParameterContentPositions").GetComponent<AdvancedSearchParameterContentPositions>();
+        foreach (var blank in pitch.pitchPositions) UnityEngine.Object.DestroyImmediate(blank.transform.parent.gameObject);
+        pitch.pitchPositions = "GK SW DC DL DR WBL WBR DMC MC ML MR AMC AML AMR ST".Split(' ').Select(name =>
+        {
+            var position = UnityEngine.Object.Instantiate(Resources.Load<AdvancedSearchPitchPosition>("AdvancedSearchPitchPosition"), pitch.transform);
+            position.PositionName = name;
+            var label = new GameObject(name).AddComponent<TextMeshProUGUI>();
+            label.text = name;
+            label.transform.SetParent(position.GetComponentInChildren<Button>(true).transform);
+            return position;
+        }).ToArray();
     }
 
     static void SetField(object target, string name, object value)
