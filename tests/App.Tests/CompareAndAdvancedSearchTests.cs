@@ -1,0 +1,91 @@
+public class CompareAndAdvancedSearchTests : AppTest
+{
+    /// <summary>Taps the control of the rendered row holding the label: the last one above it, or with below, the first one under it.</summary>
+    void TapRow(string label, bool below = false)
+    {
+        var lines = App.Render().Split('\n').ToList();
+        int at = lines.FindLastIndex(l => l.Trim() == label);
+        Assert.True(at > 0, "no row '" + label + "':\n" + App.Render());
+        TapLine(below ? lines.Skip(at).First(l => l.StartsWith("[")) : lines.Take(at).Last(l => l.StartsWith("[")));
+    }
+
+    void TapLine(string line)
+    {
+        Assert.True(App.Tap(int.Parse(line.Substring(1, line.IndexOf(']') - 1))));
+        App.Run(0.1f);
+    }
+
+    void Search(string name)
+    {
+        Tap("searchButton");
+        Tap("searchInputField", name);
+        Assert.True(Wait(() => App.CurrentScreen is PlayerProfileScreen profile && profile.Player.GetFullName().Contains(name), 20), App.Render());
+    }
+
+    void UnlockThroughThePaywall(int playerId)
+    {
+        Assert.True(Wait(() => App.CurrentDialog is PaywallDialog), App.Render());
+        TapLine(App.Render().Split('\n').Last(l => l.EndsWith("useTokensBtn")));   // the dialog's, below the screen's locked tabs
+        Assert.True(Wait(() => App.Game.IsFreePlayer(playerId) && App.CurrentDialog == null), App.Render());
+        App.Run(0.5f);
+    }
+
+    [Fact]
+    public void ALockedPlayerIsUnlockedThroughThePaywallThenComparedWithAPlayerFoundInTheSearchTab()
+    {
+        StartAtHome();
+        Search("Ashworth");
+        Search("Thornbury");
+        Tap("compareButton");
+        UnlockThroughThePaywall(100004);
+        Tap("compareButton");
+        Assert.True(Wait(() => App.CurrentScreen is PlayerComparisonChooseScreen), App.Render());
+        Assert.Contains("Recent", App.Render());
+        TapRow("Search");
+        Tap("searchInputField", "Pennington");
+        Assert.True(Wait(() => App.Render().Contains("Marcus Pennington")), App.Render());
+        TapRow("Marcus Pennington");
+        UnlockThroughThePaywall(100003);
+        TapRow("Marcus Pennington");
+        Assert.True(Wait(() => App.CurrentScreen is PlayerComparisonScreen && App.Render().Contains("Career apps"), 20), App.Render());
+        Assert.Matches("Corners\\s+\\d+\\s+\\d+", App.Render());
+        Assert.Equal(0, Game.userData.profile.tokens.Balance());
+    }
+
+    void OpenAdvancedSearch()
+    {
+        StartAtHome();
+        Tap("menuButton");
+        TapRow("Advanced search");
+        Assert.True(Wait(() => App.CurrentScreen is AdvancedSearchScreen), App.Render());
+    }
+
+    [Fact]
+    public void AdvancedSearchSpendsTokensAndListsThePlayersOfTheChosenPositions()
+    {
+        OpenAdvancedSearch();
+        TapRow("Position", below: true);
+        Tap("button: ST");
+        Tap("button: AMC");
+        Tap("searchButton");
+        Assert.True(Wait(() => App.CurrentScreen is AdvancedSearchResultsScreen && App.Render().Contains("Rafa Duarte"), 20), App.Render());
+        string results = App.Render();
+        Assert.Contains("Henri Delacourt", results);
+        Assert.Contains("BRA, Harbourside Rovers, ST", results);
+        Assert.DoesNotContain("Callum Thornbury", results);
+        Assert.Equal(7, Game.userData.profile.tokens.Balance());
+    }
+
+    [Fact]
+    public void AnInvalidNameIsRefusedAndSpendsNoTokens()
+    {
+        OpenAdvancedSearch();
+        Tap("inputField", "A");
+        Tap("searchButton");
+        Assert.True(Wait(() => App.CurrentDialog is GenericDialog), App.Render());
+        Assert.Contains("Please enter at least 3 characters per word.", App.Render());
+        App.Run(1);
+        Assert.IsType<AdvancedSearchScreen>(App.CurrentScreen);
+        Assert.Equal(10, Game.userData.profile.tokens.Balance());
+    }
+}
