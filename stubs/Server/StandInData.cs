@@ -63,6 +63,7 @@ public class StandInData
             players.Add(player);
             Expand(player, positionFields, "_positions");
             Expand(player, attributeFields, "_attributes");
+            player["BestPosition"] = BestPositionMasks[Int(player, "BestPosition")];
             JsonObject club = clubs[Int(player, "StaffClubContracted")], nation = nations[Int(player, "StaffNation")];
             player["ClubName"] = Str(club, "ClubName");
             player["ClubNation"] = Int(club, "ClubNation");
@@ -86,6 +87,10 @@ public class StandInData
             if (clubs.TryGetValue(Int(player, "StaffSeniorDebutClubFor"), out JsonObject debutClub))
             {
                 player["SrDebutClub"] = Str(debutClub, "ClubName");
+            }
+            if (clubs.TryGetValue(Int(player, "StaffSeniorDebutClubAgainst"), out JsonObject debutAgainst))
+            {
+                player["SrDebutClubAgainst"] = Str(debutAgainst, "ClubName");
             }
             foreach (JsonObject row in player["History"]?.AsArray() ?? new JsonArray())
             {
@@ -119,6 +124,11 @@ public class StandInData
     public JsonObject Answer(string path, NameValueCollection q, string body)
     {
         Device device = GetDevice(q["uniqueid"]);
+        // STANDIN_EMPTY_LISTS=1 answers trending, the carousel, (top) transfers, rumours and birthdays empty
+        if (Environment.GetEnvironmentVariable("STANDIN_EMPTY_LISTS") == "1" && (q["bday"] != null || q["q"] == "trending" || new[] { "Carousel", "fmdbtransfers", "fmdbtoptransfers", "fmdbrumours" }.Contains(q["listname"])))
+        {
+            return R(("Players", NORMAL, new JsonArray()));
+        }
         switch (path)
         {
             case "/api/nationslist":
@@ -336,7 +346,8 @@ public class StandInData
                 }
                 if (operation == 1 && GetPlayer(id) != null)
                 {
-                    device.FreePlayers[id] = DateTime.UtcNow.AddHours(Int(root, "freePlayerHours"));
+                    string hours = Environment.GetEnvironmentVariable("STANDIN_FREE_PLAYER_HOURS");
+                    device.FreePlayers[id] = DateTime.UtcNow.AddHours(hours != null ? double.Parse(hours, CultureInfo.InvariantCulture) : Int(root, "freePlayerHours"));
                 }
                 else if (operation > 1)
                 {
@@ -550,11 +561,14 @@ public class StandInData
         return (int)Math.Floor((DateTime.Now - DateTime.Parse(Dob(player), CultureInfo.InvariantCulture)).TotalDays / 365.2425);
     }
 
-    // 0 goalkeeper, 1 defender, 2 midfielder, 3 attacker, from the best position's bit (GK 1 ... WBL 64, DMC 128 ... MC 1024, then AM and ST)
+    // The app reads BestPosition as a mask, one bit a position; data.json holds the position's index
+    static readonly int[] BestPositionMasks = { 1, 2, 16, 8, 4, 64, 32, 128, 1024, 512, 256, 8192, 4096, 2048, 16384 };
+
+    // 0 goalkeeper, 1 defender, 2 midfielder, 3 attacker, from the best position's index
     static int Line(JsonObject player)
     {
-        int best = Int(player, "BestPosition");
-        return best <= 1 ? 0 : best <= 64 ? 1 : best <= 1024 ? 2 : 3;
+        int best = Array.IndexOf(BestPositionMasks, Int(player, "BestPosition"));
+        return best == 0 ? 0 : best <= 6 ? 1 : best <= 10 ? 2 : 3;
     }
 
     static string FullName(JsonObject player)

@@ -123,6 +123,8 @@ namespace UnityEngine
     {
         static readonly List<Type> filling = new List<Type>();   // the component types being filled, outermost first
         const int MaxDepth = 5;
+        // The scripts a prefab's part carries that no field names (what the prefab files would say), by the part's name.
+        static readonly Dictionary<string, string> partScripts = new Dictionary<string, string> { { "legalInfo", "OpenHyperlink" } };
 
         internal static void Fill(Component c)
         {
@@ -169,15 +171,15 @@ namespace UnityEngine
             return instance;
         }
 
-        // As in a scene, each referenced object sits in a holder of its own (a row, a group), which the app reaches as its
-        // transform.parent to hide or tint it.
-        static GameObject Child(GameObject owner, string name) => Attach(Attach(owner, name + " holder"), name);
-
-        static GameObject Attach(GameObject owner, string name)
+        // In a scene a referenced object sits in a container of its own, which the scripts show and hide
+        // through transform.parent: so the blank child gets a blank holder between it and the owner.
+        static GameObject Child(GameObject owner, string name, bool holder = true)
         {
+            var parent = holder ? Child(owner, name, false) : owner;
             var child = new GameObject(name, owner.asset, true);
-            child.transform.parentTransform = owner.transform;
-            owner.transform.children.Add(child.transform);
+            child.transform.parentTransform = parent.transform;
+            parent.transform.children.Add(child.transform);
+            if (holder && partScripts.TryGetValue(name, out var script)) child.AddComponent(Resources.ScriptType(script));
             return child;
         }
     }

@@ -25,7 +25,7 @@ public class CompareAndAdvancedSearchTests : AppTest
     void UnlockThroughThePaywall(int playerId)
     {
         Assert.True(Wait(() => App.CurrentDialog is PaywallDialog), App.Render());
-        TapLine(App.Render().Split('\n').Last(l => l.EndsWith("useTokensBtn")));   // the dialog's, below the screen's locked tabs
+        TapLine(App.Render().Split('\n').Last(l => l.Contains("useTokensBtn")));   // the dialog's, below the screen's locked tabs
         Assert.True(Wait(() => App.Game.IsFreePlayer(playerId) && App.CurrentDialog == null), App.Render());
         App.Run(0.5f);
     }
