@@ -21,12 +21,24 @@ public abstract class AppTest : IDisposable
     });
 
     protected readonly HostSession App = new HostSession();
+    /// <summary>What the app and the stand-ins print while the test runs (OpenURL, ads, sharing, the backend's events).</summary>
+    protected readonly StringWriter Printed = new StringWriter();
+    readonly TextWriter console = Console.Out;
     readonly string dataPath = Path.Combine(Path.GetTempPath(), "app-test-" + Guid.NewGuid().ToString("N"));
 
     protected AppTest()
     {
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
         Environment.SetEnvironmentVariable("SERVER_STANDIN", "http://127.0.0.1:" + serverPort.Value);
+        Console.SetOut(Printed);
+    }
+
+    /// <summary>What is printed while the action runs.</summary>
+    protected string PrintedBy(Action act)
+    {
+        int from = Printed.GetStringBuilder().Length;
+        act();
+        return Printed.ToString().Substring(from);
     }
 
     /// <summary>Starts the app (again, on the same data folder) and waits for the given screen.</summary>
@@ -57,10 +69,25 @@ public abstract class AppTest : IDisposable
         App.Run(0.1f);
     }
 
+    /// <summary>Taps the control of the row showing the words (their first or last line): of the controls whose row (the
+    /// parent of their holder) holds the words, the last one above that line, else the first one below it.</summary>
+    protected void TapRow(string words, bool last = false)
+    {
+        string[] lines = App.Render().Split('\n');
+        int at = last ? Array.FindLastIndex(lines, l => l.Contains(words)) : Array.FindIndex(lines, l => l.Contains(words));
+        int Line(int n) => Array.FindIndex(lines, l => l.StartsWith("[" + n + "]"));
+        var inRow = Enumerable.Range(1, App.Controls.Count)
+            .Where(n => App.Controls[n - 1].transform.parent.parent.GetComponentsInChildren<TMPro.TMP_Text>().Any(t => t.text.Contains(words))).ToList();
+        int control = inRow.Where(n => Line(n) <= at).DefaultIfEmpty(inRow.FirstOrDefault(n => Line(n) > at)).Last();
+        Assert.True(at >= 0 && App.Tap(control), "no row '" + words + "':\n" + App.Render());
+        App.Run(0.1f);
+    }
+
     protected bool Wait(Func<bool> condition, float seconds = 10) => App.RunUntil(condition, seconds);
 
-    public void Dispose()
+    public virtual void Dispose()
     {
+        Console.SetOut(console);
         PlayerLoop.Reset();
         try { Directory.Delete(dataPath, true); } catch (IOException) { }
     }

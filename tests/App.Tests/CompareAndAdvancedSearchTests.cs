@@ -1,14 +1,5 @@
 public class CompareAndAdvancedSearchTests : AppTest
 {
-    /// <summary>Taps the control of the rendered row holding the label: the last one above it, or with below, the first one under it.</summary>
-    void TapRow(string label, bool below = false)
-    {
-        var lines = App.Render().Split('\n').ToList();
-        int at = lines.FindLastIndex(l => l.Trim() == label);
-        Assert.True(at > 0, "no row '" + label + "':\n" + App.Render());
-        TapLine(below ? lines.Skip(at).First(l => l.StartsWith("[")) : lines.Take(at).Last(l => l.StartsWith("[")));
-    }
-
     void TapLine(string line)
     {
         Assert.True(App.Tap(int.Parse(line.Substring(1, line.IndexOf(']') - 1))));
@@ -64,7 +55,7 @@ public class CompareAndAdvancedSearchTests : AppTest
     public void AdvancedSearchSpendsTokensAndListsThePlayersOfTheChosenPositions()
     {
         OpenAdvancedSearch();
-        TapRow("Position", below: true);
+        TapLine(App.Render().Split('\n').SkipWhile(l => l.Trim() != "Position").First(l => l.StartsWith("[")));   // the row's button, under its title
         Tap("button: ST");
         Tap("button: AMC");
         Tap("searchButton");

@@ -1,7 +1,5 @@
-public class HomeAndListsTests : AppTest, IDisposable
+public class HomeAndListsTests : AppTest
 {
-    readonly TextWriter console = Console.Out;
-
     /// <summary>Taps the n-th control (from 0) whose rendered line holds the words.</summary>
     void TapNth(string words, int n)
     {
@@ -15,8 +13,6 @@ public class HomeAndListsTests : AppTest, IDisposable
     [Fact]
     public void HomeShowsItsSectionsEachViewMoreOpensItsScreenACardItsPlayerAndAHomeTapAsksForARating()
     {
-        var output = new StringWriter();
-        Console.SetOut(output);
         StartAtHome();
         foreach (string title in new[] { "Trending", "Rumours", "Featured", "Today's birthdays" }) Assert.Contains(title, App.Render());
         Type[] views = { typeof(TransfersScreen), typeof(FeaturedListScreen), typeof(BirthdaysScreen) };
@@ -27,7 +23,7 @@ public class HomeAndListsTests : AppTest, IDisposable
             Tap("homeButton");
             Await<HomeScreenNew>();
         }
-        Assert.True(Wait(() => output.ToString().Contains("[RateBox] asked to show")), output.ToString());
+        Assert.True(Wait(() => Printed.ToString().Contains("[RateBox] asked to show")), Printed.ToString());
         Tap("button button");                // the first trending card
         Assert.True(Wait(() => App.CurrentScreen is PlayerProfileScreen && App.Render().Contains("Rafa Duarte")), App.Render());
     }
@@ -102,10 +98,9 @@ public class HomeAndListsTests : AppTest, IDisposable
         Assert.Contains("Samuel Okonkwo-Reid", App.Render());
     }
 
-    public new void Dispose()
+    public override void Dispose()
     {
         Environment.SetEnvironmentVariable("STANDIN_EMPTY_LISTS", null);
-        Console.SetOut(console);
         base.Dispose();
     }
 }

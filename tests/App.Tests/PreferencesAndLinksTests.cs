@@ -2,29 +2,8 @@ using TMPro;
 using UnityEngine;
 using UTNotifications;
 
-public class PreferencesAndLinksTests : AppTest, IDisposable
+public class PreferencesAndLinksTests : AppTest
 {
-    // What the plug-in stand-ins and the backend stand-in (events) print.
-    readonly StringWriter printed = new StringWriter();
-    readonly TextWriter console = Console.Out;
-
-    public PreferencesAndLinksTests() => Console.SetOut(printed);
-
-    void IDisposable.Dispose()
-    {
-        Console.SetOut(console);
-        Dispose();
-    }
-
-    /// <summary>Taps the control of the row (its parent) that shows the text: settings rows and cards show their texts beside their button.</summary>
-    void TapRow(string text)
-    {
-        App.Render();
-        Component control = App.Controls.FirstOrDefault(c => c.transform.parent.GetComponentsInChildren<TMP_Text>().Any(t => t.text == text));
-        Assert.True(control != null && App.Tap(App.Controls.IndexOf(control) + 1), "no row shows '" + text + "':\n" + App.Render());
-        App.Run(0.1f);
-    }
-
     [Fact]
     public void ChosenCurrencyAndUnitsAreSavedToTheBackendAndShownOnProfiles()
     {
@@ -83,7 +62,7 @@ public class PreferencesAndLinksTests : AppTest, IDisposable
 
         Start<HomeScreenNew>();
         Assert.Equal(new[] { 101, 102 }, Manager.Instance.Cancelled);
-        Assert.Contains("\"eventname\":\"NotificationClicked\"", printed.ToString());
+        Assert.Contains("\"eventname\":\"NotificationClicked\"", Printed.ToString());
     }
 
     [Fact]
@@ -112,9 +91,9 @@ public class PreferencesAndLinksTests : AppTest, IDisposable
         TapRow("Rafa Duarte");
         Assert.True(Wait(() => App.CurrentScreen is PlayerProfileScreen), App.Render());
         Tap("shareButton");
-        Assert.True(Wait(() => printed.ToString().Contains("[NativeShare]")), App.Render());
-        Assert.Contains("[NativeShare] subject= text=Rafa Duarte - ", printed.ToString());
-        Assert.Contains("https://share-app.example/dl.html?p=100005 files=texture.png", printed.ToString());
+        Assert.True(Wait(() => Printed.ToString().Contains("[NativeShare]")), App.Render());
+        Assert.Contains("[NativeShare] subject= text=Rafa Duarte - ", Printed.ToString());
+        Assert.Contains("https://share-app.example/dl.html?p=100005 files=texture.png", Printed.ToString());
     }
 
     [Fact]
@@ -127,7 +106,7 @@ public class PreferencesAndLinksTests : AppTest, IDisposable
         Assert.True(Wait(() => App.CurrentScreen is PlayerProfileScreen), App.Render());
         Tap("favouriteButton");
         string[] events = { "Game Session–Open", "ScreenVisited", "AdShown", "TokensTransaction", "PlayerEvent" };
-        Assert.True(Wait(() => events.All(e => printed.ToString().Contains("\"eventname\":\"" + e + "\""))), printed.ToString());
-        Assert.Contains("\"type\":\"player_fav\"", printed.ToString());
+        Assert.True(Wait(() => events.All(e => Printed.ToString().Contains("\"eventname\":\"" + e + "\""))), Printed.ToString());
+        Assert.Contains("\"type\":\"player_fav\"", Printed.ToString());
     }
 }

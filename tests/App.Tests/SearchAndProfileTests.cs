@@ -1,14 +1,5 @@
-public class SearchAndProfileTests : AppTest, IDisposable
+public class SearchAndProfileTests : AppTest
 {
-    readonly TextWriter console = Console.Out;
-    readonly StringWriter printed = new StringWriter();   // what the app hands the OS (OpenURL) and the ads stand-in print
-
-    public new void Dispose()
-    {
-        Console.SetOut(console);
-        base.Dispose();
-    }
-
     void Search(string text)
     {
         if (!(App.CurrentScreen is SearchScreen)) Tap("searchButton");
@@ -23,19 +14,6 @@ public class SearchAndProfileTests : AppTest, IDisposable
     }
 
     void See(string text) => Assert.True(Wait(() => App.Render().Contains(text)), "no '" + text + "':\n" + App.Render());
-
-    /// <summary>Taps the list row (the last numbered control above it) that shows the text.</summary>
-    void TapRow(string text, bool last = false)
-    {
-        int n = 0, row = 0;
-        foreach (string line in App.Render().Split('\n'))
-        {
-            if (line.StartsWith("[")) n = int.Parse(line.Substring(1, line.IndexOf(']') - 1));
-            else if (line.Contains(text) && n > 0 && (row == 0 || last)) row = n;
-        }
-        Assert.True(row > 0 && App.Tap(row), "no row '" + text + "':\n" + App.Render());
-        App.Run(0.1f);
-    }
 
     [Fact]
     public void SeveralMatchesFillThePlayersAndClubsTabsAndATappedResultIsRemembered()
@@ -117,15 +95,14 @@ public class SearchAndProfileTests : AppTest, IDisposable
     [Fact]
     public void FeedbackButtonsOpenTheMailLink()
     {
-        Console.SetOut(printed);
         StartAtHome();
         Open<PlayerProfileScreen>("Kettleborough");
         TapRow("Send feedback");
         Tap("useTokensBtn");
         See("Long Throws");
         TapRow("Send feedback", last: true);   // the Attributes tab's, below the Overview's
-        Assert.Contains("Kettleborough%2C%20Club%3A%20Millbrook%20Athletic%20(ENGLAND)%5D%20has%20wrong%20information", printed.ToString());
-        Assert.Contains("attributes%20are%20missing", printed.ToString());
+        Assert.Contains("Kettleborough%2C%20Club%3A%20Millbrook%20Athletic%20(ENGLAND)%5D%20has%20wrong%20information", Printed.ToString());
+        Assert.Contains("attributes%20are%20missing", Printed.ToString());
     }
 
     [Fact]
@@ -147,11 +124,10 @@ public class SearchAndProfileTests : AppTest, IDisposable
     [Fact]
     public void TheInterstitialAdShowsWhenTheProfileCounterRunsOut()
     {
-        Console.SetOut(printed);
         StartAtHome();
         Game.userData.profile.adsCounter = 0;
         Open<PlayerProfileScreen>("Thornbury");
-        Assert.True(Wait(() => printed.ToString().Contains("[Ads] showing seltadex_interstitial")), printed.ToString());
+        Assert.True(Wait(() => Printed.ToString().Contains("[Ads] showing seltadex_interstitial")), Printed.ToString());
         Assert.Equal(10, Game.userData.profile.adsCounter);
     }
 }

@@ -7,21 +7,11 @@ public class TokensAndStoreTests : AppTest
 {
     static int Tokens => Game.userData.profile.tokens.Balance();
 
-    /// <summary>Taps the control on or above the first (or last) line holding the words (a list item's texts sit below its button).</summary>
-    void TapAt(string words, bool last = false)
-    {
-        string[] lines = App.Render().Split('\n');
-        int at = last ? Array.FindLastIndex(lines, l => l.Contains(words)) : Array.FindIndex(lines, l => l.Contains(words));
-        string control = lines.Take(at + 1).Last(l => l.StartsWith("["));
-        Assert.True(App.Tap(int.Parse(control.Substring(1, control.IndexOf(']') - 1))));
-        App.Run(0.1f);
-    }
-
     void OpenProfile(string name)
     {
         if (!(App.CurrentScreen is HomeScreenNew)) App.Back();
         Assert.True(Wait(() => App.CurrentScreen is HomeScreenNew && App.Render().Contains(name)), App.Render());
-        TapAt(name);
+        TapRow(name);
         Assert.True(Wait(() => App.CurrentScreen is PlayerProfileScreen && App.Render().Contains("Overview")), App.Render());
         App.Run(0.5f);
     }
@@ -31,15 +21,6 @@ public class TokensAndStoreTests : AppTest
     {
         object Field(string name) => typeof(UIManager).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(App.UiManager);
         return ((LayoutElement)Field("footerLayoutElement")).minHeight - (float)Field("footerDefaultHeight");
-    }
-
-    string Printed(Action act)
-    {
-        var printed = new StringWriter();
-        TextWriter was = Console.Out;
-        Console.SetOut(printed);
-        try { act(); } finally { Console.SetOut(was); }
-        return printed.ToString();
     }
 
     [Fact]
@@ -78,7 +59,7 @@ public class TokensAndStoreTests : AppTest
         OpenProfile("Hausmann");
         Tap("compareButton");
         Assert.True(Wait(() => App.CurrentDialog is PaywallDialog), App.Render());
-        TapAt("Unlock player with 5", last: true);
+        TapRow("Unlock player with 5", last: true);
         Assert.True(Wait(() => App.CurrentDialog == null && App.Render().Contains("23 hours") && Tokens == 0), App.Render());
         Assert.Equal(2, Game.userData.freePlayers.Count);
     }
@@ -121,7 +102,7 @@ public class TokensAndStoreTests : AppTest
         }
         finally { Environment.SetEnvironmentVariable("STANDIN_FREE_PLAYER_HOURS", null); }
         Tap("menuButton");
-        TapAt("Unlocked players");
+        TapRow("Unlocked players");
         Assert.True(Wait(() => App.CurrentScreen is FreePlayersScreen && App.Render().Contains(" sec\n")), App.Render());
         Assert.Matches("23 hours 59 min\n.*\n.*\n  Mateo Villanueva", App.Render());
         Assert.Contains("Felix Hausmann", App.Render());
@@ -134,14 +115,14 @@ public class TokensAndStoreTests : AppTest
     {
         StartAtHome();
         Tap("menuButton");
-        TapAt("Subscribe");
+        TapRow("Subscribe");
         Assert.True(Wait(() => App.CurrentScreen is StoreScreen), App.Render());
         string store = App.Render();
         foreach (string price in new[] { "£19.99", "£6.99", "£2.99", "Save 44%", "Save 22%" }) Assert.Contains(price, store);
-        Assert.Contains("[IAP] restore asked: nothing to restore", Printed(() => { Tap("restoreTransactionsButton"); App.Run(0.5f); }));
+        Assert.Contains("[IAP] restore asked: nothing to restore", PrintedBy(() => { Tap("restoreTransactionsButton"); App.Run(0.5f); }));
         Assert.False(App.Game.IsUserSubscribed());
-        Assert.Equal("OpenURL: http://www.publisher.example/Privacy", Printed(() => Tap("legalInfo", "Privacy Policy")).Trim());
-        Assert.Equal("OpenURL: http://www.publisher.example/Terms-and-Conditions", Printed(() => Tap("legalInfo", "Terms and Conditions")).Trim());
+        Assert.Equal("OpenURL: http://www.publisher.example/Privacy", PrintedBy(() => Tap("legalInfo", "Privacy Policy")).Trim());
+        Assert.Equal("OpenURL: http://www.publisher.example/Terms-and-Conditions", PrintedBy(() => Tap("legalInfo", "Terms and Conditions")).Trim());
         Tap("fontButton");
         Assert.True(Wait(() => App.CurrentDialog is FontLicenseDialog), App.Render());
     }
@@ -151,9 +132,9 @@ public class TokensAndStoreTests : AppTest
     {
         StartAtHome();
         Tap("menuButton");
-        TapAt("Subscribe");
+        TapRow("Subscribe");
         Assert.True(Wait(() => App.CurrentScreen is StoreScreen), App.Render());
-        Assert.Contains("[IAP] purchase asked: fantasy.football.manager.database.yearly_sub", Printed(() => { Tap("annualButton"); App.Run(0.5f); }));
+        Assert.Contains("[IAP] purchase asked: fantasy.football.manager.database.yearly_sub", PrintedBy(() => { Tap("annualButton"); App.Run(0.5f); }));
         Assert.False(App.Game.IsUserSubscribed());
         Assert.False(Game.userData.preferencesData.removedAds);
         Assert.Contains("watchRewardedVideoButton", App.Render());
@@ -162,13 +143,13 @@ public class TokensAndStoreTests : AppTest
     [Fact]
     public void TheBannerTakesFooterRoomAndAnInterstitialFollowsEveryEleventhProfile()
     {
-        string start = Printed(StartAtHome);
+        string start = PrintedBy(StartAtHome);
         Assert.Contains("[Ads] showing seltadex_banner", start);
         Assert.Equal(95, FooterRoom());
         int shown = 0;
         for (int i = 0; i < 11; i++)
         {
-            shown += Regex.Matches(Printed(() => OpenProfile("Villanueva")), "showing seltadex_interstitial").Count;
+            shown += Regex.Matches(PrintedBy(() => OpenProfile("Villanueva")), "showing seltadex_interstitial").Count;
             Assert.Equal(i < 10 ? 0 : 1, shown);
         }
         Assert.Equal(95, FooterRoom());
