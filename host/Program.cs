@@ -34,6 +34,7 @@ public static class Program
             if (command == "") continue;
             Do(session, command);
             session.Run(0.5f);
+            shown = (object)session.CurrentDialog ?? session.CurrentScreen;
             Console.Write(session.Render());
         }
     }
