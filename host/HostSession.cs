@@ -72,9 +72,10 @@ public class HostSession
     static void SetField(object target, string name, object value)
     {
         FieldInfo field = target.GetType().GetField(name, Fields);
+        // The blank child (in its holder) that stood for the reference before the scene's own object is set.
         if (field.GetValue(target) is Component stray && stray.transform.parent != null)
         {
-            UnityEngine.Object.DestroyImmediate(stray.gameObject);
+            UnityEngine.Object.DestroyImmediate(stray.transform.parent.gameObject);
         }
         field.SetValue(target, value);
     }
