@@ -31,7 +31,22 @@ public class StartTests : AppTest
         App.Load();
         Assert.True(Wait(() => App.CurrentDialog is GenericDialog), App.Render());
         Assert.Contains("Cannot connect", App.Render());
-        Tap("button");
-        Assert.True(Wait(() => App.CurrentDialog is GenericDialog), App.Render());
+        DialogBase first = App.CurrentDialog;
+        Tap("button");                       // try again: loading runs again and fails again
+        Assert.True(Wait(() => App.CurrentDialog is GenericDialog && App.CurrentDialog != first), App.Render());
+    }
+
+    [Fact]
+    public void ARouterWithNoRuleForcesAnUpdate()
+    {
+        Environment.SetEnvironmentVariable("STANDIN_FORCE_UPDATE", "1");
+        try
+        {
+            App.Load();
+            Assert.True(Wait(() => App.CurrentDialog is GenericDialog), App.Render());
+            Assert.Contains("Update required", App.Render());
+            Assert.IsType<LoadingScreen>(App.CurrentScreen);
+        }
+        finally { Environment.SetEnvironmentVariable("STANDIN_FORCE_UPDATE", null); }
     }
 }
