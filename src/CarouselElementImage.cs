@@ -21,7 +21,7 @@ public class CarouselElementImage : CarouselElementBase
     protected void OnButtonClicked()
     {
         // An empty android URL falls back to the iOS URL, so only iosUrl is required.
-        if (string.IsNullOrEmpty(androidUrl)) {
+        if (string.IsNullOrEmpty(androidUrl) || Application.platform == RuntimePlatform.IPhonePlayer) {
             Application.OpenURL(iosUrl);
         } else {
             Application.OpenURL(androidUrl);
