@@ -37,9 +37,8 @@ public class Club : ObjectBase
     /// </summary>
     public void Merge (Club other)
     {
-        // Calls the base merge with this object, not with other, so base fields are not taken from
-        // other here.
-        base.Merge(this);
+        // Calls the base merge with other, so base fields are taken from other here.
+        base.Merge(other);
 
         SerializableDataHelper.MergeField(ref ClubName, other.ClubName);
         SerializableDataHelper.MergeField(ref CityName, other.CityName);
