@@ -56,7 +56,7 @@ public class ClubOverviewTab : ClubTabBase
     {
         List<Player> playerList = new List<Player>(club.TopCAPlayers);
         int numCaptains = 0;
-        // Moves the first captain to index 0 and the second to index 1, but only if they appear in
+        // Moves the first captain to the front and the second right after it, but only if they appear in
         // the top players. numCaptains counts the ones moved, so the carousel can mark the first
         // cards.
         if(Captains != null && !Captains.Equals(null) && Captains.Count > 0)
@@ -71,13 +71,13 @@ public class ClubOverviewTab : ClubTabBase
 
             if (Captains.Count > 1)
             {
-                // If the first captain was absent, inserting at index 1 still places the second
-                // captain second, so the captain indexes and numCaptains may not line up.
+                // Inserting at numCaptains places the second captain directly after any captain
+                // already moved, so the captain indexes and numCaptains line up.
                 Player c2Player = playerList.Find(p => p.StaffID == Captains[1].StaffID);
                 if (c2Player != null)
                 {
                     playerList.Remove(c2Player);
-                    playerList.Insert(1, c2Player);
+                    playerList.Insert(numCaptains, c2Player);
                     numCaptains++;
                 }
             }
