@@ -123,7 +123,7 @@ public static class CurrencyUtilities
 			//GBP		//EUR		//USD
 			0.72f,		0.81f,		1f,		
 			6.32f,		1079.65f,	6.87f,
-			1.15f,		8.17f,		8.99f,		
+			1.58f,		8.17f,		8.99f,		
 			112.21f,	3.78f,		662.4f
 		},
 
