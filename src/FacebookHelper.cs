@@ -208,8 +208,8 @@ public class FacebookHelper : MonoBehaviour
                 Debug.Log("We do NOT have publish permissions!");
 
                 var perms = new List<string>() { "publish_actions" };
-                // AuthPublishCallback re-enters ShareLink, so if the permission is refused while
-                // still logged in, the request is raised again on that call.
+                // AuthPublishCallback re-enters ShareLink only once the permission has been
+                // granted.
                 FB.LogInWithPublishPermissions(perms, AuthPublishCallback);
             }
         }
@@ -259,7 +259,7 @@ public class FacebookHelper : MonoBehaviour
 
     private void AuthPublishCallback(ILoginResult result)
     {
-        if (FB.IsLoggedIn)
+        if (FB.IsLoggedIn && AccessToken.CurrentAccessToken.Permissions.Contains("publish_actions"))
         {
             Debug.Log("User Logged In with Publish permissions. Sharing link...");
             ShareLink();
