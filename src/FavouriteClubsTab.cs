@@ -100,6 +100,8 @@ public class FavouriteClubsTab : GenericListTab
 
         noOtherFavouriteClubsObject.SetActive(false);
         scrollRectNested.gameObject.SetActive(true);
+        myClubParent.parent.gameObject.SetActive(true);
+        otherClubsObject.SetActive(true);
 
         // No favourite clubs
         if (noFavouritesContent != null)
