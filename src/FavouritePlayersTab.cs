@@ -10,6 +10,7 @@ using UnityEngine.UI;
 public class FavouritePlayersTab : GenericListTab
 {
     private List<Player> favouritePlayersList;
+    private UnityEngine.GameObject noFavouritesElement;
 
     public override void Init()
     {
@@ -27,14 +28,22 @@ public class FavouritePlayersTab : GenericListTab
             favouritePlayersList = Game.userData.favouritePlayers;
         }
 
+        if (noFavouritesElement != null)
+        {
+            UnityEngine.Object.Destroy(noFavouritesElement);
+            noFavouritesElement = null;
+        }
+
         if (favouritePlayersList.Count > 0)
         {
+            scrollRectNested.gameObject.SetActive(true);
             SetPlayers(favouritePlayersList);
         }
         else
         {
             UnityEngine.GameObject prefab = game.PrefabPool.GetPrefab("UI/Screens/Favourites/NoFavouritesContent");
             UnityEngine.GameObject element = UnityEngine.Object.Instantiate(prefab);
+            noFavouritesElement = element;
             element.transform.SetParent(contentContainer, false);
             NoFavouritesContent noFavouritesContent = element.GetComponent<NoFavouritesContent>();
             noFavouritesContent.Init(true);
