@@ -11,8 +11,8 @@ public class FeedbackSender : MonoBehaviour
 
 
 	/// <summary>
-	/// The player is kept in a field, and GetEmailSubject checks the player before the club. If
-	/// this instance earlier reported a player, a later club report still describes that player.
+	/// The player is kept in a field, and GetEmailSubject checks the player before the club. A
+	/// club report clears the stored player, so it describes the club.
 	/// </summary>
 	public void SendFeedback( Player player, FeedbackButton.FeedbackType feedbackType ) 
 	{
@@ -23,6 +23,7 @@ public class FeedbackSender : MonoBehaviour
 	public void SendFeedback( Club club, FeedbackButton.FeedbackType feedbackType ) 
 	{
 		this.club = club;
+		this.player = null;
 		SendFeedback( feedbackType );
 	}
 
