@@ -70,8 +70,13 @@ public class FootballDataMatchLineupTab : FootballDataTabBase
 
         // Substitutions are marked before any element is built, because each element reads its
         // player's entry once, when it is created.
-        CheckSubstitutions(match.lineup.home.substitutions);
-        CheckSubstitutions(match.lineup.away.substitutions);
+        if (match.lineup != null
+            && match.lineup.home != null
+            && match.lineup.away != null)
+        {
+            CheckSubstitutions(match.lineup.home.substitutions);
+            CheckSubstitutions(match.lineup.away.substitutions);
+        }
         
         homeTeamName.text = homeClubName = FootballDataUtil.DecodeClubName(match.match_hometeam_name);
         homeTeamTactic.text = match.match_hometeam_system;
