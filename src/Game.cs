@@ -275,9 +275,9 @@ public class Game : MonoBehaviour
 
     void Update()
     {
-        // GetKey is true on every frame while the key is held, so a held back key fires
-        // OnBackClicked repeatedly, not once.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key is pressed, so a held back key fires
+        // OnBackClicked once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             // An open dialog takes the back action before screen navigation does.
             if (uiManager != null && uiManager.GetCurrentDialog() != null)
@@ -1137,7 +1137,7 @@ public class Game : MonoBehaviour
         // removes the loading dialog itself, since UnlockPlayer is not called.
         if (GameHandler.UserTokensReceivedResponseOk && CanUserUnlockPlayer())
         {
-            // UnlockPlayer adds a second loading dialog on top of the one added above.
+            // UnlockPlayer adds its own loading dialog, which replaces the one added above.
             UnlockPlayer(playerId);
         }
         else
