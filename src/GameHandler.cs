@@ -86,6 +86,10 @@ public class GameHandler
 				// the batch completes even when some saves fail; without this the final refresh
 				// would never run.
 				UserFavouritePlayersToSaveReceived++;
+				if (UserFavouritePlayersToSaveReceived == UserFavouritePlayersToSaveToReceive)
+				{
+					HandleFavouritePlayersReceived(Game.userData.favouritePlayers, tabSuffix, redirectTabSuffix);
+				}
 				break;
 			case WebServicesHelper.QUERY_MODE.USER_FREE_PLAYERS:
 				UserFreePlayersReceived = true;
