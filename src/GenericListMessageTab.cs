@@ -34,6 +34,7 @@ public class GenericListMessageTab : GenericListTab
             // Hide the message again so a previous empty result does not stay visible over the
             // list.
             messageParent.SetActive(false);
+            scrollRectNested.gameObject.SetActive(true);
             base.AddDynamicLists(dynamicLists);
         }
     }
