@@ -78,13 +78,13 @@ public class Header : WidgetBase
     private void Update()
     {
         // Polled every frame so the tokens area follows subscription changes made anywhere.
-        // activeInHierarchy is also false when a parent is inactive, which makes this re-run
-        // AddTokensButton while hidden.
+        // Adding checks activeSelf, because activeInHierarchy is also false when a parent is
+        // inactive.
         if (tokensObject.activeInHierarchy && game.IsUserSubscribed())
         {
             RemoveTokensButton();
         }
-        else if (!tokensObject.activeInHierarchy && game.IsUserSubscribed() == false)
+        else if (!tokensObject.activeSelf && game.IsUserSubscribed() == false)
         {
             AddTokensButton();
         }
