@@ -68,15 +68,17 @@ public class NationSelector : SelectorBase
         // The owner is told on every change, including the initial index 0 set in Init.
         owner.OnNationSelected(nation.NationID);
 
-        // At index 0 only less is disabled and more is not re-enabled; the last index likewise
-        // leaves less as it was.
+        // At index 0 less is disabled and more is enabled if there is a next nation; the last index
+        // disables more and enables less.
         if (nationIndex == 0)
         {
             lessButton.interactable = false;
+            moreButton.interactable = NationsLookup.NationsList.Count > 1;
         }
         else if (nationIndex >= NationsLookup.NationsList.Count - 1)
         {
             moreButton.interactable = false;
+            lessButton.interactable = true;
         }
         else
         {
