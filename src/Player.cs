@@ -1226,7 +1226,7 @@ public class Player : ObjectBase
             {
                 // Formatting as a string, rather than taking the fraction, keeps "5.11" as 11
                 // inches instead of 0.11 ft.
-                string heightAmountString = StaffPlayerHeightAmount.ToString(CultureInfo.InvariantCulture);
+                string heightAmountString = StaffPlayerHeightAmount.ToString("0.00", CultureInfo.InvariantCulture);
                 string[] splitted = heightAmountString.Split('.');
                 int feetsPart = int.Parse(splitted[0]);
                 int inchesPart = 0;
@@ -1252,7 +1252,7 @@ public class Player : ObjectBase
         {
             if (StaffPlayerWeightUnit == 1) // Stones
             {
-                string weightAmountString = StaffPlayerWeightAmount.ToString(CultureInfo.InvariantCulture);
+                string weightAmountString = StaffPlayerWeightAmount.ToString("0.00", CultureInfo.InvariantCulture);
                 string[] splitted = weightAmountString.Split('.');
                 int stonesPart = int.Parse(splitted[0]);
                 int poundsPart = 0;
@@ -1260,7 +1260,7 @@ public class Player : ObjectBase
                 {
                     poundsPart = int.Parse(splitted[1]);
                 }
-                // Stones and pounds are read the same way as the height. For example, 12.7 gives
+                // Stones and pounds are read the same way as the height. For example, 12.07 gives
                 // 12 × 6.35029 + 7 × 0.45359 ≈ 79.38 kg.
                 double weightInKilos = (stonesPart * 6.35029000f) + (poundsPart * 0.45359236f);
                 return weightInKilos;
