@@ -155,8 +155,9 @@ public class PlayerProfileScreen : TabsContainerScreen
             textClubName.text = loanedText + Player.ClubName + "</u>)";
 
             ownerClubButton.gameObject.SetActive(true);
-            // Refresh calls PopulateBasicInfo again, so each refresh adds another listener to this
-            // button.
+            // Refresh calls PopulateBasicInfo again, so the listener is removed before being added
+            // to this button.
+            ownerClubButton.onClick.RemoveListener(OnClubOwnerClicked);
             ownerClubButton.onClick.AddListener(OnClubOwnerClicked);
 
             // Full width of the combined label, owner name included.
