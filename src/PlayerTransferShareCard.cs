@@ -47,14 +47,11 @@ public class PlayerTransferShareCard : PlayerShareCardBase
     {
         if (playerMessages.Count > 0)
         {
-            // Only index 0 yields text. Any other pick returns an empty message, so the card then
-            // carries just the hashtags and the link.
+            // Any pick yields the chosen message as text, followed by the hashtags and the link
+            // on the card.
             int msgIndex = Random.Range(0, playerMessages.Count);
-            if (msgIndex == 0)
-            {
-                return string.Format("{0} {1} {2}...", player.GetFullName(),
-                  Singleton<LocalisationManager>.Instance.GetString(playerMessages[msgIndex]), club.ClubName);
-            }
+            return string.Format("{0} {1} {2}...", player.GetFullName(),
+              Singleton<LocalisationManager>.Instance.GetString(playerMessages[msgIndex]), club.ClubName);
         }
         return string.Empty;
     }
