@@ -26,8 +26,8 @@ public abstract class PrismLogger
         eventid = PrismHelper.Instance.GetEventId(eventId);
         eventname = eventName;
         sessionid = AnalyticsSessionInfo.sessionId;
-        // Local time in a 12-hour format with no AM/PM, so 1 PM and 1 AM give the same text.
-        eventtimestampclient = System.DateTime.Now.ToString("dd-MMM-yyyy hh:mm:ss");
+        // Local time in a 24-hour format.
+        eventtimestampclient = System.DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss");
         application_name = "SeltaDex";
         application_version = Application.version;
         gamecode = 0;
