@@ -62,7 +62,7 @@ public class SettingsElement : WidgetBase
 
     protected override void OnDestroy()
     {
-        var button_ = button.GetComponentInChildren<Button>();
+        var button_ = button.GetComponentInChildren<Button>(true);
         button_.onClick.RemoveAllListeners();
 
         base.OnDestroy();
