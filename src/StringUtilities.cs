@@ -181,11 +181,12 @@ public static class StringUtilities
 			string[] array = colourStr.Split(',');
 			// Each part is an integer from 0 to 255 scaled to 0–1, e.g. "255,128,0". Alpha is kept
 			// from defaultColor.
-			if (array.Length == 3)
+			int r, g, b;
+			if (array.Length == 3 && int.TryParse(array[0], out r) && int.TryParse(array[1], out g) && int.TryParse(array[2], out b))
 			{
-				result.r = (float)int.Parse(array[0]) / 255f;
-				result.g = (float)int.Parse(array[1]) / 255f;
-				result.b = (float)int.Parse(array[2]) / 255f;
+				result.r = (float)r / 255f;
+				result.g = (float)g / 255f;
+				result.b = (float)b / 255f;
 			}
 		}
 		return result;
