@@ -105,6 +105,7 @@ public class TabBase : UIBase
             {
                 Destroy(notSubscribedTabContent.gameObject);
                 notSubscribedTabContent = null;
+                scrollRectNested.gameObject.SetActive(true);
             }
             else if (null == notSubscribedTabContent && !game.IsUserSubscribed() && !IsFreePlayer())
             {
