@@ -126,10 +126,10 @@ public class UIManager : MonoBehaviour {
 
     // Called on header initialized, change it's size based on safe area
     private void ChangeHeaderHeight(float height) {        
-        // safeArea.yMin is the inset in screen pixels at the bottom edge of the screen, since
-        // screen coordinates start at the bottom left; it is scaled into canvas units before being
-        // added.
-        float topSafeDiff = Screen.safeArea.yMin;   
+        // The gap between the top of the safe area and the full screen height is the inset in
+        // screen pixels at the top edge of the screen, since screen coordinates start at the
+        // bottom left; it is scaled into canvas units before being added.
+        float topSafeDiff = Screen.height - Screen.safeArea.yMax;   
         if (topSafeDiff > 0) {
             height = height + (topSafeDiff * GetSafeAreaMultiplier());
         }
@@ -144,9 +144,8 @@ public class UIManager : MonoBehaviour {
 
     // called on footer initialized, based on safe area - current or by banner
     private void ChangeFooterHeight(float height) {        
-        // The gap between the top of the safe area and the full screen height is the inset at the
-        // other edge, again in screen pixels.
-        float bottomSafeDiff = Screen.height - Screen.safeArea.yMax;
+        // safeArea.yMin is the inset at the bottom edge, again in screen pixels.
+        float bottomSafeDiff = Screen.safeArea.yMin;
         if (bottomSafeDiff > 0) {
             height = height + (bottomSafeDiff * GetSafeAreaMultiplier());
         }                
@@ -558,13 +557,13 @@ public class UIManager : MonoBehaviour {
         // For FTUE, since it's displayed over the whole screen
         int topSafeArea = 0;
         int bottomSafeArea = 0;
-        float topMargin = Screen.safeArea.yMin;
+        float topMargin = Screen.height - Screen.safeArea.yMax;
         if (topMargin > 0) {
             // Insets are truncated to whole canvas units for padding, unlike the float header and
             // footer sizes.
             topSafeArea = (int) (topMargin * GetSafeAreaMultiplier());
         }
-        float bottomMargin = Screen.height - Screen.safeArea.yMax;
+        float bottomMargin = Screen.safeArea.yMin;
         if (bottomMargin > 0) {
             bottomSafeArea = (int)(bottomMargin * GetSafeAreaMultiplier());
         }
