@@ -68,6 +68,23 @@ public class CompareAndAdvancedSearchTests : AppTest
     }
 
     [Fact]
+    public void TheNationSelectorStepsOnFromTheFirstNationPickedInTheListAfterTheLast()
+    {
+        OpenAdvancedSearch();
+        TapLine(App.Render().Split('\n').SkipWhile(l => l.Trim() != "Nationality").First(l => l.StartsWith("[")));
+        foreach (string nation in new[] { "Spain", "Brazil" })
+        {
+            Tap("listButton");
+            Assert.True(Wait(() => App.CurrentDialog is NationsListDialog), App.Render());
+            string[] lines = App.Render().Split('\n');
+            TapLine(lines[Array.FindLastIndex(lines, l => l.Trim() == nation) - 1]);   // the dialog's row
+            Assert.True(Wait(() => App.CurrentDialog == null && App.Render().Contains("lessButton\n  " + nation)), App.Render());
+        }
+        Tap("moreButton");
+        Assert.Contains("lessButton\n  England", App.Render());
+    }
+
+    [Fact]
     public void AnInvalidNameIsRefusedAndSpendsNoTokens()
     {
         OpenAdvancedSearch();

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Step = Game.SwapMainFavouriteClubProcess;
 
 public class FavouritesTests : AppTest
@@ -33,6 +34,8 @@ public class FavouritesTests : AppTest
             Assert.True(Wait(() => Game.userData.favouritePlayers.Count == left), App.Render());
         }
         Assert.True(Wait(() => App.Render().Contains("You have no favourite players")), App.Render());
+        Tap("favouritesButton");   // refreshes the open screen, which keeps one placeholder
+        Assert.Single(Regex.Matches(App.Render(), "You have no favourite players"));
     }
 
     [Fact]
