@@ -154,18 +154,18 @@ public class Carousel : MonoBehaviour
 
     private CarouselElementImage AddElementImage(string imageName, string iosUrl, string androidUrl = "")
     {
-        GameObject testElementPrefab = game.PrefabPool.GetPrefab("UI/Widgets/CarouselElementImage");
-        GameObject testElementObj = GameObject.Instantiate(testElementPrefab);
-        testElementObj.transform.SetParent(elementsScrollArea.transform, false);
+        GameObject imagePrefab = game.PrefabPool.GetPrefab("UI/Widgets/CarouselElementImage");
+        GameObject imageObject = GameObject.Instantiate(imagePrefab);
+        imageObject.transform.SetParent(elementsScrollArea.transform, false);
 
-        CarouselElementImage testElement = testElementObj.GetComponent<CarouselElementImage>();
-        elementsOrdered.Add(testElement);
-        testElement.Init(game, imageName, iosUrl, androidUrl);
+        CarouselElementImage imageElement = imageObject.GetComponent<CarouselElementImage>();
+        elementsOrdered.Add(imageElement);
+        imageElement.Init(game, imageName, iosUrl, androidUrl);
         totalNumElements++;
 
         AddCarouselDot();
 
-        return testElement;
+        return imageElement;
     }
 
     private CarouselElementAnimatedImage AddElementAnimatedImage(string prefabName, string[] spriteNames, string spritesheet, string iosUrl, string androidUrl = "")
@@ -300,7 +300,7 @@ public class Carousel : MonoBehaviour
 
     private IEnumerator ScrollToElement_Routine(int index, float time)
     {
-        float elemePos = elementsPositions[index];
+        float elementPosition = elementsPositions[index];
         float t = 0f;
         while (t < time)
         {
@@ -309,7 +309,7 @@ public class Carousel : MonoBehaviour
 
             // Lerps from the current position each frame rather than the start, so the motion
             // eases in on top of the SmoothStep curve.
-            float newX = Mathf.Lerp(elementsScrollArea.anchoredPosition.x, elemePos, Mathf.SmoothStep(0f, 1f, tStep));
+            float newX = Mathf.Lerp(elementsScrollArea.anchoredPosition.x, elementPosition, Mathf.SmoothStep(0f, 1f, tStep));
             elementsScrollArea.anchoredPosition = new Vector2(newX, elementsScrollArea.anchoredPosition.y);
 
             yield return null;
@@ -393,8 +393,8 @@ public class Carousel : MonoBehaviour
         int newCurrentPageIndex = -1;
         for (var i = 0; i < elementsPositions.Count; i++)
         {
-            var dotPosition = elementsPositions[i];
-            difference = Mathf.Abs(middlePosElements - dotPosition);
+            var elementPosition = elementsPositions[i];
+            difference = Mathf.Abs(middlePosElements - elementPosition);
 
             if (difference < smallerDifference)
             {

@@ -14,7 +14,7 @@ public class CarouselElementAnimatedImage : CarouselElementImage
 
     private Coroutine animationRoutine;
 
-    public void Init(Game game, string[] spriteNames, string sprisheet, string iosUrl, string androidUrl = "") 
+    public void Init(Game game, string[] spriteNames, string spritesheet, string iosUrl, string androidUrl = "") 
     {
         base.Init(game);
         this.iosUrl = iosUrl;
@@ -24,7 +24,7 @@ public class CarouselElementAnimatedImage : CarouselElementImage
 
         for (int i = 0; i < spriteNames.Length; i++) 
         {
-            animationFrames.Add(game.SpritePool.GetSpriteFromSpritesheet(sprisheet, spriteNames[i]));
+            animationFrames.Add(game.SpritePool.GetSpriteFromSpritesheet(spritesheet, spriteNames[i]));
         }
 
         // With an empty name array the routine throws on its first frame access.

@@ -216,8 +216,8 @@ public class FootballDataMatchScreen : TabsScreen
             tempTab = null;
             if (tabsMap.TryGetValue(FootballDataMatchTabsType.Statistics, out tempTab))
             {
-                GenericListTab infoTab = tempTab as GenericListTab;
-                infoTab.SetFootballDataMatchStats(matches[0].statistics);
+                GenericListTab statsTab = tempTab as GenericListTab;
+                statsTab.SetFootballDataMatchStats(matches[0].statistics);
             }
             #endregion
             

@@ -189,8 +189,8 @@ public class FtueChooseFavouritesScreen : FtueScreenBase
 	{
 		foreach (Club club in clubs)
 		{
-			ClubFtueItem clubTab = UiUtilities.AddClubFtueItem(game, club, itemsParent, this);
-			itemsList.Add(clubTab);
+			ClubFtueItem clubItem = UiUtilities.AddClubFtueItem(game, club, itemsParent, this);
+			itemsList.Add(clubItem);
 		}
 	}
 
@@ -216,8 +216,8 @@ public class FtueChooseFavouritesScreen : FtueScreenBase
 	{
 		foreach (Player player in players)
 		{
-			PlayerFtueItem playerTab = UiUtilities.AddPlayerFtueItem(game, player, itemsParent, this);
-			itemsList.Add(playerTab);
+			PlayerFtueItem playerItem = UiUtilities.AddPlayerFtueItem(game, player, itemsParent, this);
+			itemsList.Add(playerItem);
 		}
 	}
 

@@ -1306,19 +1306,19 @@ public class Game : MonoBehaviour
     public void SelectFavouriteClub(int clubId)
     {
         bool isMainFavouriteClubSetUp = false;
-        string operation = "usr9favclubs";
+        string listName = "usr9favclubs";
         // Select this Club as the Main as long as no added Clubs selected
         if (IOHelper.CanUserAddMainFavouriteClub(userData))
         {
             isMainFavouriteClubSetUp = true;
-            operation = "usr9mainclubs";
+            listName = "usr9mainclubs";
 
             // The cached main club and its players are cleared so they are loaded again for the
             // new main club.
             MainFavouriteClub = null;
             MainFavouriteClubPlayers = new List<Player>();
         }
-        GameRequester.RequestOperationFavouriteClub(operation, clubId, 1);
+        GameRequester.RequestOperationFavouriteClub(listName, clubId, 1);
 
         PrismHelper.Instance.PostToPrism(new PlayerClubGenericLogger(PrismHelper.PrismEvents.ClubEvent, clubId, isMainFavouriteClubSetUp ? "club_main" : "club_fav"));
     }
@@ -1392,19 +1392,19 @@ public class Game : MonoBehaviour
             UiManager.AddLoadingDialog();
         }
 
-        string operation = "usr9favclubs";
+        string listName = "usr9favclubs";
 
-        // The main club is stored in its own list, so removing it needs the main-list operation
+        // The main club is stored in its own list, so removing it needs the main list name
         // and clears the cached main club data.
         if (IOHelper.IsUserMainFavouriteClub(userData, clubId))
         {
-            operation = "usr9mainclubs";
+            listName = "usr9mainclubs";
 
             MainFavouriteClub = null;
             MainFavouriteClubPlayers = new List<Player>();
         }
 
-        GameRequester.RequestOperationFavouriteClub(operation, clubId, 3);
+        GameRequester.RequestOperationFavouriteClub(listName, clubId, 3);
 
         PrismHelper.Instance.PostToPrism(new PlayerClubGenericLogger(PrismHelper.PrismEvents.ClubEvent, clubId, "club_unfav"));
     }

@@ -117,8 +117,8 @@ public class GenericListTabBase : TabBase
 		{
 			// Destroy is deferred to the end of the frame, so the objects still exist until then
 			// even though the list is cleared right away.
-			NationSearchElement expectedTeamElement = nationSearchElements[i];
-			Destroy(expectedTeamElement.gameObject);
+			NationSearchElement nationElement = nationSearchElements[i];
+			Destroy(nationElement.gameObject);
 		}
 		nationSearchElements.Clear();
 	}

@@ -131,7 +131,7 @@ public class LocalisationManager : Singleton<LocalisationManager>
     /// An exported file is named by adding this suffix before the extension. For example, French
     /// loads localisation/french.json and then localisation/french_fm_exported.json.
     /// </summary>
-    public const string FM_PREFIX_FILE_TYPE = "_fm_exported";
+    public const string FM_EXPORTED_FILE_SUFFIX = "_fm_exported";
 
     /// <summary>
     /// Returned for any missing key, so a gap in a language file shows this text on screen and
@@ -417,7 +417,7 @@ public class LocalisationManager : Singleton<LocalisationManager>
     private string GetLanguageLocalisationFmExportedFileName(string language)
     {
         string languageName = GetLanguageName(language, true);
-        string languageFmExportedFile = languageName + FM_PREFIX_FILE_TYPE + LANGUAGE_FILE_TYPE;
+        string languageFmExportedFile = languageName + FM_EXPORTED_FILE_SUFFIX + LANGUAGE_FILE_TYPE;
 
         return Path.Combine(LOCALISATION_FOLDER, languageFmExportedFile);
     }

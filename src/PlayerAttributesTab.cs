@@ -186,18 +186,18 @@ public class PlayerAttributesTab : PlayerTabBase
             return;
         }
 
-        float sumOfHeights = 0f;
+        float traitHeight = 0f;
         for (int i = 0; i < traitArray.Length; ++i)
         {
             string traitName = traitArray[i];
             // Only the last element's height is kept. The total below assumes every trait element
             // is the same height.
-            sumOfHeights = AddTraitElement(traitName);           
+            traitHeight = AddTraitElement(traitName);           
         }
 
         // The traits are added to the existing minimum height. For example, 3 traits at 40 each on
         // a base of 100 gives 220. Calling this again would grow the height further.
-        float minHeight = traitsLayoutElement.minHeight + (sumOfHeights * traitArray.Length);
+        float minHeight = traitsLayoutElement.minHeight + (traitHeight * traitArray.Length);
         traitsLayoutElement.minHeight = minHeight;
         traitsLayoutElement.preferredHeight = traitsLayoutElement.minHeight;
     }

@@ -113,10 +113,10 @@ public class PlayerProfileScreen : TabsContainerScreen
         AddPlayerTabsContainer(redirectTabSuffix);
 
         //populate overview tab with basic data
-        TabBase tabKitManager = tabsContainer.GetTab(PlayerTabsType.Overview);
-        if(tabKitManager != null)
+        TabBase tab = tabsContainer.GetTab(PlayerTabsType.Overview);
+        if(tab != null)
         {
-            PlayerOverviewTab overviewTab = tabKitManager as PlayerOverviewTab;
+            PlayerOverviewTab overviewTab = tab as PlayerOverviewTab;
             overviewTab.PopulateInitalOverviewData(player);
         }
 
@@ -325,10 +325,10 @@ public class PlayerProfileScreen : TabsContainerScreen
         // object.
         Player.Merge(newPlayer);
         
-        TabBase tabKitManager = tabsContainer.GetTab((PlayerTabsType)tabSuffix);
-        if (tabKitManager != null)
+        TabBase tab = tabsContainer.GetTab((PlayerTabsType)tabSuffix);
+        if (tab != null)
         {
-            PlayerTabBase tabPlayer = tabKitManager as PlayerTabBase;
+            PlayerTabBase tabPlayer = tab as PlayerTabBase;
             // Only populates a tab that asked for data and is still incomplete, so a late or
             // duplicate response does not repopulate it.
             if (!tabPlayer.HasAllData() && tabPlayer.HasRequestedData())
@@ -340,20 +340,20 @@ public class PlayerProfileScreen : TabsContainerScreen
 
     public void ReceivedPlayerClubRumours(List<Club> clubs)
     {
-        TabBase tabKitManager = GetTab(PlayerTabsType.Overview);
-        if (tabKitManager != null)
+        TabBase tab = GetTab(PlayerTabsType.Overview);
+        if (tab != null)
         {
-            PlayerOverviewTab overviewTab = tabKitManager as PlayerOverviewTab;
+            PlayerOverviewTab overviewTab = tab as PlayerOverviewTab;
             overviewTab.AddPlayerClubRumours(clubs);
         }
     }
 
     public void ReceivedSimilarPlayers(List<Player> similarPlayers)
     {
-        TabBase tabKitManager = tabsContainer.GetTab(PlayerTabsType.Overview);
-        if (tabKitManager != null)
+        TabBase tab = tabsContainer.GetTab(PlayerTabsType.Overview);
+        if (tab != null)
         {
-            PlayerOverviewTab overviewTab = tabKitManager as PlayerOverviewTab;
+            PlayerOverviewTab overviewTab = tab as PlayerOverviewTab;
             overviewTab.AddSimilarPlayers(similarPlayers);
         }
     }
@@ -382,10 +382,10 @@ public class PlayerProfileScreen : TabsContainerScreen
         System.Enum nextTab = tabsContainer.GetNextTab(false);
         if (nextTab != null)
         {
-            TabBase nextTabKitManager = tabsContainer.GetTab(nextTab);
-            if (nextTabKitManager != null)
+            TabBase nextTabBase = tabsContainer.GetTab(nextTab);
+            if (nextTabBase != null)
             {
-                PlayerTabBase nextTabPlayerTab = nextTabKitManager as PlayerTabBase;
+                PlayerTabBase nextTabPlayerTab = nextTabBase as PlayerTabBase;
                 if (nextTabPlayerTab.CanRequestData() && !nextTabPlayerTab.HasAllData() && !nextTabPlayerTab.HasRequestedData())
                 {
                     nextTabPlayerTab.RequestData(Player.StaffID);

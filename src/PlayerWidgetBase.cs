@@ -56,11 +56,11 @@ public class PlayerWidgetBase : WidgetBase
         else if (!string.IsNullOrEmpty(DynamicListName))
         {
             // For example, the list name "top" gives "clicked_player_dynamic_list_top".
-            string portalName = "clicked_player_dynamic_list_" + DynamicListName;
+            string eventType = "clicked_player_dynamic_list_" + DynamicListName;
 
             Singleton<PrismHelper>.Instance.PostToPrism(new PlayerClubGenericLogger(PrismHelper.PrismEvents.PlayerEvent,
                 player.StaffID,
-                portalName));
+                eventType));
         }
     }
 }

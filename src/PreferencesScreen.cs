@@ -87,11 +87,11 @@ public class PreferencesScreen : ScreenBase
 
     void AddSettingItem(SettingsTypeOrdered settingsType, string settingName, List<string> values, int selectedIndex)
     {
-        GameObject prefabPopupTactics = game.PrefabPool.GetPrefab("UI/Widgets/SettingsItem");
-        GameObject gameObjectPopup = Instantiate(prefabPopupTactics);
-        gameObjectPopup.transform.SetParent(settingsListParent, false);
+        GameObject itemPrefab = game.PrefabPool.GetPrefab("UI/Widgets/SettingsItem");
+        GameObject itemObject = Instantiate(itemPrefab);
+        itemObject.transform.SetParent(settingsListParent, false);
 
-        SettingsItem settings = gameObjectPopup.GetComponent<SettingsItem>();
+        SettingsItem settings = itemObject.GetComponent<SettingsItem>();
         settings.Init(game, this, settingsType, settingName, values, selectedIndex);
     }
 }

@@ -45,11 +45,11 @@ public class PreferencesValuesScreen : ScreenBase
 
     void AddSettingValueItem(string valueName, int index, bool isSelected)
     {
-        GameObject prefabPopupTactics = game.PrefabPool.GetPrefab("UI/Widgets/SettingsValueItem");
-        GameObject gameObjectPopup = Instantiate(prefabPopupTactics);
-        gameObjectPopup.transform.SetParent(valuesListParent, false);
+        GameObject itemPrefab = game.PrefabPool.GetPrefab("UI/Widgets/SettingsValueItem");
+        GameObject itemObject = Instantiate(itemPrefab);
+        itemObject.transform.SetParent(valuesListParent, false);
 
-        SettingsValueItem settings = gameObjectPopup.GetComponent<SettingsValueItem>();
+        SettingsValueItem settings = itemObject.GetComponent<SettingsValueItem>();
         settings.Init(game, this, settingsType, valueName, index, isSelected);
     }
 

@@ -9,7 +9,7 @@ public class ReviewAppHelper : MonoBehaviour
 
     public void Init ()
     {
-        string storeUrlAsyncronously = RateBox.GetStoreUrl("YOUR_APPLE_APP_ID", "YOUR_ANDROID_PACKAGE_NAME");
+        string storeUrl = RateBox.GetStoreUrl("YOUR_APPLE_APP_ID", "YOUR_ANDROID_PACKAGE_NAME");
 
         // The Rate box settings
         RateBoxConditions settings = new RateBoxConditions();
@@ -31,7 +31,7 @@ public class ReviewAppHelper : MonoBehaviour
         rateBoxSettings.UseIOSReview = true;
 
         // Initialise the Rate box
-        RateBox.Instance.Init(storeUrlAsyncronously
+        RateBox.Instance.Init(storeUrl
                 , settings
                 , textSettings
                 , rateBoxSettings);

@@ -11,7 +11,7 @@ public static class SearchUtilities
 	 */ 
 	public static bool EvaluatePlayerResults(DataResponseTypes.PLAYERS_RESPONSE_TYPE playerResponseType, List<Player> players, out string outcomeText, out string playersOutcomeText, bool apiLinkFeedbackEnabled = false, bool apiLinkFeedbackIsPlayer = false)
 	{
-		bool sendOutRequest = true;
+		bool hasResults = true;
 
 
 		// default values
@@ -22,10 +22,10 @@ public static class SearchUtilities
 		// at once with empty texts.
 		if (apiLinkFeedbackEnabled && !apiLinkFeedbackIsPlayer)
 		{
-			sendOutRequest = false;
+			hasResults = false;
 
 			// just exit the function, don't do anything
-			return sendOutRequest;
+			return hasResults;
 		}
 
 		// might happen on some silly scenario, but just as a test
@@ -33,12 +33,12 @@ public static class SearchUtilities
 		{
 			case DataResponseTypes.PLAYERS_RESPONSE_TYPE.NONE:
 				outcomeText = "ERROR";
-				sendOutRequest = false;
+				hasResults = false;
 				break;
 			case DataResponseTypes.PLAYERS_RESPONSE_TYPE.NORMAL:
 				if (players.Count == 0)
 				{
-					sendOutRequest = false;
+					hasResults = false;
 				}
 				break;
 			case DataResponseTypes.PLAYERS_RESPONSE_TYPE.TOO_MANY_RESULTS:
@@ -49,7 +49,7 @@ public static class SearchUtilities
 				break;
 		}
 
-		return sendOutRequest;
+		return hasResults;
 	}
 
 	/*
@@ -57,7 +57,7 @@ public static class SearchUtilities
 	 */
 	public static bool EvaluateClubResults(DataResponseTypes.CLUBS_RESPONSE_TYPE clubResponseType, List<Club> clubs, out string outcomeText, out string clubsOutcomeText, bool apiLinkFeedbackEnabled = false, bool apiLinkFeedbackIsPlayer = false)
 	{
-		bool sendOutRequest = true;
+		bool hasResults = true;
 
 		// default values
 		outcomeText = string.Empty;
@@ -67,10 +67,10 @@ public static class SearchUtilities
 		// evaluation.
 		if (apiLinkFeedbackEnabled && apiLinkFeedbackIsPlayer)
 		{
-			sendOutRequest = false;
+			hasResults = false;
 
 			// just exit the function, don't do anything
-			return sendOutRequest;
+			return hasResults;
 		}
 
 		// might happen on some silly scenario, but just as a test
@@ -78,12 +78,12 @@ public static class SearchUtilities
 		{
 			case DataResponseTypes.CLUBS_RESPONSE_TYPE.NONE:
 				outcomeText = "ERROR";
-				sendOutRequest = false;
+				hasResults = false;
 				break;
 			case DataResponseTypes.CLUBS_RESPONSE_TYPE.NORMAL:
 				if (clubs.Count == 0)
 				{
-					sendOutRequest = false;
+					hasResults = false;
 				}
 				break;
 			case DataResponseTypes.CLUBS_RESPONSE_TYPE.TOO_MANY_RESULTS:
@@ -94,6 +94,6 @@ public static class SearchUtilities
 				break;
 		}
 
-		return sendOutRequest;
+		return hasResults;
 	}
 }

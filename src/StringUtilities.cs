@@ -10,28 +10,28 @@ public static class StringUtilities
 		DateTime result;
 		if (!string.IsNullOrEmpty(dateStr) && DateTime.TryParse(dateStr, out result))
 		{
-            CultureInfo currentC = LocalisationManager.Instance.GetCultureInfo();
-			text = string.Format(currentC, format, result);
+            CultureInfo culture = LocalisationManager.Instance.GetCultureInfo();
+			text = string.Format(culture, format, result);
 		}
 		return text;
 	}
 
 	public static string FormatDate(DateTime date, string format = "{0:dd MMM yyyy}")
 	{
-		CultureInfo  currentC = LocalisationManager.Instance.GetCultureInfo();
-		return string.Format(currentC, format, date);
+		CultureInfo  culture = LocalisationManager.Instance.GetCultureInfo();
+		return string.Format(culture, format, date);
 	}
 
 	public static string GetTranslatedTimeSpanApproximation(TimeSpan timeSpan)
 	{
 		string text = string.Empty;
 		// Uses fixed 365-day years and 30-day months, e.g. 400 days gives 1 year and 1 month.
-		int num = (int)Math.Floor(timeSpan.TotalDays / 365.0);
-		int num2 = (int)Math.Floor((timeSpan.TotalDays - ((double)num * 365.0)) / 30.0);
-		if (num >= 1)
+		int years = (int)Math.Floor(timeSpan.TotalDays / 365.0);
+		int months = (int)Math.Floor((timeSpan.TotalDays - ((double)years * 365.0)) / 30.0);
+		if (years >= 1)
 		{
-			text = text + num + " ";
-			if (num == 1)
+			text = text + years + " ";
+			if (years == 1)
 			{
 				text = text + LocalisationManager.Instance.GetString("Date_Year") + " ";
 			}
@@ -40,10 +40,10 @@ public static class StringUtilities
 				text = text + LocalisationManager.Instance.GetString("Date_Years") + " ";
 			}
 		}
-		if (num2 >= 1)
+		if (months >= 1)
 		{
-			text = text + num2 + " ";
-			if (num2 == 1)
+			text = text + months + " ";
+			if (months == 1)
 			{
 				text = text + LocalisationManager.Instance.GetString("Date_Month") + " ";
 			}
@@ -52,13 +52,13 @@ public static class StringUtilities
 				text = text + LocalisationManager.Instance.GetString("Date_Months") + " ";
 			}
 			// Weeks are added only when the span is under a year.
-			if (num == 0)
+			if (years == 0)
 			{
-				int num3 = (int)Math.Floor((timeSpan.TotalDays - ((double)num2 * 30.0)) / 7.0);
-				if (num3 > 0)
+				int weeks = (int)Math.Floor((timeSpan.TotalDays - ((double)months * 30.0)) / 7.0);
+				if (weeks > 0)
 				{
-					text = text + num3 + " ";
-					if (num3 == 1)
+					text = text + weeks + " ";
+					if (weeks == 1)
 					{
 						text += LocalisationManager.Instance.GetString("Date_Week");
 					}
@@ -69,7 +69,7 @@ public static class StringUtilities
 				}
 			}
 		}
-		else if (num == 0)
+		else if (years == 0)
 		{
 			text = text + (int)timeSpan.TotalDays + " ";
 			if (timeSpan.TotalDays == 1.0)
@@ -87,30 +87,30 @@ public static class StringUtilities
 	public static string GetTranslatedCountdown(TimeSpan countdown)
 	{
 		string text = string.Empty;
-		int num = (int)Math.Floor(countdown.TotalDays);
+		int days = (int)Math.Floor(countdown.TotalDays);
 		// Each unit below the top is found by subtracting only the unit just above it. That holds
 		// because every branch shows two adjacent units and only reaches a unit once all larger
 		// ones are zero.
-		int num2 = (int)Math.Floor(countdown.TotalHours - (double)num * 24.0);
-		int num3 = (int)Math.Floor(countdown.TotalMinutes - (double)num2 * 60.0);
-		int num4 = (int)Math.Floor(countdown.TotalSeconds - (double)num3 * 60.0);
+		int hours = (int)Math.Floor(countdown.TotalHours - (double)days * 24.0);
+		int minutes = (int)Math.Floor(countdown.TotalMinutes - (double)hours * 60.0);
+		int seconds = (int)Math.Floor(countdown.TotalSeconds - (double)minutes * 60.0);
 		// Only the two largest non-zero units are shown, e.g. 1 day 5 hours 20 minutes gives "1
 		// Days 5 Hours".
-		if (num > 0)
+		if (days > 0)
 		{
-			text = string.Format("{0} {1} {2} {3}", num, LocalisationManager.Instance.GetString("Date_Days"), num2, LocalisationManager.Instance.GetString("Time_Hours"));
+			text = string.Format("{0} {1} {2} {3}", days, LocalisationManager.Instance.GetString("Date_Days"), hours, LocalisationManager.Instance.GetString("Time_Hours"));
 		}
-		else if (num2 > 0)
+		else if (hours > 0)
 		{
-			text = string.Format("{0} {1} {2} {3}", num2, LocalisationManager.Instance.GetString("Time_Hours"), num3, LocalisationManager.Instance.GetString("Time_Min"));
+			text = string.Format("{0} {1} {2} {3}", hours, LocalisationManager.Instance.GetString("Time_Hours"), minutes, LocalisationManager.Instance.GetString("Time_Min"));
 		}
-		else if (num3 > 0)
+		else if (minutes > 0)
 		{
-			text = string.Format("{0} {1} {2} {3}", num3, LocalisationManager.Instance.GetString("Time_Min"), num4, LocalisationManager.Instance.GetString("Time_Sec"));
+			text = string.Format("{0} {1} {2} {3}", minutes, LocalisationManager.Instance.GetString("Time_Min"), seconds, LocalisationManager.Instance.GetString("Time_Sec"));
 		}
 		else
 		{
-			text = string.Format("{0} {1}", num4, LocalisationManager.Instance.GetString("Time_Sec"));
+			text = string.Format("{0} {1}", seconds, LocalisationManager.Instance.GetString("Time_Sec"));
 		}
 		return text;
 	}

@@ -316,8 +316,8 @@ public class TabsContainer : WidgetBase
     {
         float currentPos = tabsParent.anchoredPosition.x;
         float distance = 0f;
-        float cheapestDistance = float.MaxValue;
-        Enum cheapestDistanceTab = null;
+        float closestDistance = float.MaxValue;
+        Enum closestTab = null;
 
         // On a distance tie the first entry found wins; with no positions the result is null and
         // ScrollToTab would fail.
@@ -326,14 +326,14 @@ public class TabsContainer : WidgetBase
             var tab = item.Key;
             float tabPos = item.Value;
             distance = Mathf.Abs(currentPos - tabPos);
-            if (distance < cheapestDistance)
+            if (distance < closestDistance)
             {
-                cheapestDistance = distance;
-                cheapestDistanceTab = tab;
+                closestDistance = distance;
+                closestTab = tab;
             }
         }
 
-        return cheapestDistanceTab;
+        return closestTab;
     }
 
     //This event is called when dragging even when the direction is vertical

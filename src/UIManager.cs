@@ -393,10 +393,10 @@ public class UIManager : MonoBehaviour {
 
     public PaywallDialog ShowPaywallDialog(int playerId) {
         DialogBase dialog = ShowDialog("UI/Dialogs/PaywallDialog");
-        PaywallDialog subscribeDialog = dialog as PaywallDialog;
-        subscribeDialog.Init(game, playerId);
+        PaywallDialog paywallDialog = dialog as PaywallDialog;
+        paywallDialog.Init(game, playerId);
 
-        return subscribeDialog;
+        return paywallDialog;
     }
 
     public FontLicenseDialog ShowFontLicenseDialog() {

@@ -56,9 +56,9 @@ public class UiUtilities : MonoBehaviour
 		// Left offset of centred text inside the container. For a 300-wide container holding
 		// 120-wide text: (300 - 120) / 2 = 90, so the text spans 90 to 210 and the icon goes at
 		// 210 + margin = 225 with the default margin.
-		float textCenter = (containerWidth - textWidth) / 2.0f;
+		float textLeft = (containerWidth - textWidth) / 2.0f;
 
-		float desiredXPosition = textCenter + textWidth;  // Text is centered but icon always has to start on the right of the text
+		float desiredXPosition = textLeft + textWidth;  // Text is centered but icon always has to start on the right of the text
 
 		iconTransform.anchoredPosition = new Vector2(desiredXPosition + margin, iconTransform.anchoredPosition.y);
 	}
