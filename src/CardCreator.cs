@@ -66,7 +66,7 @@ public class CardCreator : MonoBehaviour
         RectTransform rectTransform = card.GetComponent<RectTransform>();
         var screenRect = GetScreenCoordinates(rectTransform);
         // The capture size is floored to whole pixels, so a fractional card edge is cut off.
-        var screenImage = new Texture2D((int)Mathf.FloorToInt(screenRect.width), (int)Mathf.FloorToInt(screenRect.height));
+        var screenImage = new Texture2D(Mathf.FloorToInt(screenRect.width), Mathf.FloorToInt(screenRect.height));
         screenImage.ReadPixels(screenRect, 0, 0);
         screenImage.Apply();
 

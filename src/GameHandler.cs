@@ -120,7 +120,7 @@ public class GameHandler
 		}
 		// Any non-zero error type stops processing before any list is built. The open tab screen
 		// is still marked as received so it does not keep waiting for data.
-		DataResponseTypes.ERROR_RESPONSE_TYPE errorResponseType = (DataResponseTypes.ERROR_RESPONSE_TYPE)(int)response.ResponseTypes.Errors;
+		DataResponseTypes.ERROR_RESPONSE_TYPE errorResponseType = (DataResponseTypes.ERROR_RESPONSE_TYPE)response.ResponseTypes.Errors;
 		if ((int)errorResponseType != 0)
 		{
 			Debug.Log("errorResponseType: " + errorResponseType);
@@ -139,7 +139,7 @@ public class GameHandler
 		// Each section below starts as an empty object and is only replaced when its response type
 		// is non-zero. Handlers can therefore rely on non-null lists and see an empty list when
 		// the section is absent.
-		DataResponseTypes.PLAYERS_RESPONSE_TYPE playerResponseType = (DataResponseTypes.PLAYERS_RESPONSE_TYPE)(int)response.ResponseTypes.Players;
+		DataResponseTypes.PLAYERS_RESPONSE_TYPE playerResponseType = (DataResponseTypes.PLAYERS_RESPONSE_TYPE)response.ResponseTypes.Players;
 		if ((int)playerResponseType != 0)
 		{
 			Debug.Log("playerResponseType: " + playerResponseType);
@@ -149,7 +149,7 @@ public class GameHandler
 			players = response.Players;
 		}
 		List<Club> clubs = new List<Club>();
-		DataResponseTypes.CLUBS_RESPONSE_TYPE clubResponseType = (DataResponseTypes.CLUBS_RESPONSE_TYPE)(int)response.ResponseTypes.Clubs;
+		DataResponseTypes.CLUBS_RESPONSE_TYPE clubResponseType = (DataResponseTypes.CLUBS_RESPONSE_TYPE)response.ResponseTypes.Clubs;
 		if ((int)clubResponseType != 0)
 		{
 			Debug.Log("clubResponseType: " + clubResponseType);
@@ -160,21 +160,21 @@ public class GameHandler
 			clubs.RemoveAll((Club c) => c.ClubID == 99999999);
 		}
 		List<Nation> nations = new List<Nation>();
-		DataResponseTypes.NATIONS_RESPONSE_TYPE nationResponseType = (DataResponseTypes.NATIONS_RESPONSE_TYPE)(int)response.ResponseTypes.Nations;
+		DataResponseTypes.NATIONS_RESPONSE_TYPE nationResponseType = (DataResponseTypes.NATIONS_RESPONSE_TYPE)response.ResponseTypes.Nations;
 		if ((int)nationResponseType != 0)
 		{
 			Debug.Log("nationResponseType: " + nationResponseType);
 			nations = response.Nations;
 		}
 		UserData userData = new UserData();
-		DataResponseTypes.USER_DATA_RESPONSE_TYPE userDataResponseType = (DataResponseTypes.USER_DATA_RESPONSE_TYPE)(int)response.ResponseTypes.UserData;
+		DataResponseTypes.USER_DATA_RESPONSE_TYPE userDataResponseType = (DataResponseTypes.USER_DATA_RESPONSE_TYPE)response.ResponseTypes.UserData;
 		if ((int)userDataResponseType != 0)
 		{
 			Debug.Log("userDataResponseType: " + userDataResponseType);
 			userData = response.UserData;
 		}
 		List<ExpiryDate> playerExpiryDates = new List<ExpiryDate>();
-		DataResponseTypes.PLAYER_EXPIRY_DATES_RESPONSE_TYPE playerExpiryDatesResponseType = (DataResponseTypes.PLAYER_EXPIRY_DATES_RESPONSE_TYPE)(int)response.ResponseTypes.PlayerExpiryDates;
+		DataResponseTypes.PLAYER_EXPIRY_DATES_RESPONSE_TYPE playerExpiryDatesResponseType = (DataResponseTypes.PLAYER_EXPIRY_DATES_RESPONSE_TYPE)response.ResponseTypes.PlayerExpiryDates;
 		if ((int)playerExpiryDatesResponseType != 0)
 		{
 			Debug.Log("playerExpiryDatesResponseType: " + playerExpiryDatesResponseType);
@@ -182,7 +182,7 @@ public class GameHandler
 		}
 		UserTokens tokens = new UserTokens();
 		List<TokenRule> tokensPriceList = new List<TokenRule>();
-		DataResponseTypes.USER_TOKENS_RESPONSE_TYPE userTokensResponseType = (DataResponseTypes.USER_TOKENS_RESPONSE_TYPE)(int)response.ResponseTypes.UserTokens;
+		DataResponseTypes.USER_TOKENS_RESPONSE_TYPE userTokensResponseType = (DataResponseTypes.USER_TOKENS_RESPONSE_TYPE)response.ResponseTypes.UserTokens;
 		if ((int)userTokensResponseType != 0)
 		{
 			Debug.Log("userTokensResponseType: " + userTokensResponseType);
@@ -199,14 +199,14 @@ public class GameHandler
 			}
 		}
 		List<DynamicList> dynamicLists = new List<DynamicList>();
-		DataResponseTypes.LISTS_RESPONSE_TYPE listsResponseType = (DataResponseTypes.LISTS_RESPONSE_TYPE)(int)response.ResponseTypes.Lists;
+		DataResponseTypes.LISTS_RESPONSE_TYPE listsResponseType = (DataResponseTypes.LISTS_RESPONSE_TYPE)response.ResponseTypes.Lists;
 		if ((int)listsResponseType != 0)
 		{
 			Debug.Log("listsResponseType: " + listsResponseType);
 			dynamicLists = response.Lists;
 		}
 		List<Rule> rules = new List<Rule>();
-		DataResponseTypes.RULES_RESPONSE_TYPE rulesResponseType = (DataResponseTypes.RULES_RESPONSE_TYPE)(int)response.ResponseTypes.Rules;
+		DataResponseTypes.RULES_RESPONSE_TYPE rulesResponseType = (DataResponseTypes.RULES_RESPONSE_TYPE)response.ResponseTypes.Rules;
 		if ((int)rulesResponseType != 0)
 		{
 			Debug.Log("rulesResponseType: " + rulesResponseType);

@@ -182,7 +182,7 @@ public class HeaderButtons : WidgetBase
         if (player != null)
         {
             GameObject shareCardPrefab = game.PrefabPool.GetPrefab("UI/Share/ShareCards");
-            GameObject shareCardIns = Object.Instantiate(shareCardPrefab) as GameObject;
+            GameObject shareCardIns = Object.Instantiate(shareCardPrefab);
             CardCreator cardCreator = shareCardIns.GetComponent<CardCreator>();
 
             cardCreator.CreatePlayerCard(game, player);

@@ -166,7 +166,7 @@ public class PlayerHistoryTab : PlayerTabBase
             foreach (PlayerTransfer playerTransfer in transfers)
             {
                 rowHeight = AddTransferRow(playerTransfer);
-                totalFees += CurrencyUtilities.GetValueForCurrency(playerTransfer.TransferFee, playerTransfer.TransferFeeCurrency, (int)Game.userData.preferencesData.currencyId);
+                totalFees += CurrencyUtilities.GetValueForCurrency(playerTransfer.TransferFee, playerTransfer.TransferFeeCurrency, Game.userData.preferencesData.currencyId);
             }
 
             float minHeight = transfersLayout.minHeight + (rowHeight * transfers.Count);
@@ -175,7 +175,7 @@ public class PlayerHistoryTab : PlayerTabBase
 
             // Keeps the total fees text below the transfer rows.
             totalFeesText.transform.SetAsLastSibling();
-            totalFeesText.text = StringUtilities.FormatCurrency(totalFees, (int)Game.userData.preferencesData.currencyId);
+            totalFeesText.text = StringUtilities.FormatCurrency(totalFees, Game.userData.preferencesData.currencyId);
         }
     }
 

@@ -43,7 +43,7 @@ public class PlayerUiUtilities : MonoBehaviour
     public static IEnumerator IncrementAbilityWheel_Routine(Image abilityWheelImage, int framesPerSecond, float initWaitSeconds, List<Sprite> sprites)
     {
         // Frame delay, e.g. 20 fps gives 0.05 seconds.
-        float secondsPerFrame = 1f / (float)framesPerSecond;
+        float secondsPerFrame = 1f / framesPerSecond;
         yield return new WaitForSeconds(initWaitSeconds);
         for (int i = 0; i < sprites.Count; ++i)
         {

@@ -322,7 +322,7 @@ public static class PlayerUtilities {
 	/// </summary>
 	public static int GetAbilityZeroToOneHundred(int abilityZeroTwoHundred)
 	{
-		float abilityValueOnTwo = ((float)abilityZeroTwoHundred) / 200f;
+		float abilityValueOnTwo = abilityZeroTwoHundred / 200f;
 
 		float abilityOneHundred = abilityValueOnTwo * 100f;
 

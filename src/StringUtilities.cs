@@ -27,7 +27,7 @@ public static class StringUtilities
 		string text = string.Empty;
 		// Uses fixed 365-day years and 30-day months, e.g. 400 days gives 1 year and 1 month.
 		int years = (int)Math.Floor(timeSpan.TotalDays / 365.0);
-		int months = (int)Math.Floor((timeSpan.TotalDays - ((double)years * 365.0)) / 30.0);
+		int months = (int)Math.Floor((timeSpan.TotalDays - (years * 365.0)) / 30.0);
 		if (years >= 1)
 		{
 			text = text + years + " ";
@@ -54,7 +54,7 @@ public static class StringUtilities
 			// Weeks are added only when the span is under a year.
 			if (years == 0)
 			{
-				int weeks = (int)Math.Floor((timeSpan.TotalDays - ((double)months * 30.0)) / 7.0);
+				int weeks = (int)Math.Floor((timeSpan.TotalDays - (months * 30.0)) / 7.0);
 				if (weeks > 0)
 				{
 					text = text + weeks + " ";
@@ -91,9 +91,9 @@ public static class StringUtilities
 		// Each unit below the top is found by subtracting only the unit just above it. That holds
 		// because every branch shows two adjacent units and only reaches a unit once all larger
 		// ones are zero.
-		int hours = (int)Math.Floor(countdown.TotalHours - (double)days * 24.0);
-		int minutes = (int)Math.Floor(countdown.TotalMinutes - (double)hours * 60.0);
-		int seconds = (int)Math.Floor(countdown.TotalSeconds - (double)minutes * 60.0);
+		int hours = (int)Math.Floor(countdown.TotalHours - days * 24.0);
+		int minutes = (int)Math.Floor(countdown.TotalMinutes - hours * 60.0);
+		int seconds = (int)Math.Floor(countdown.TotalSeconds - minutes * 60.0);
 		// Only the two largest non-zero units are shown, e.g. 1 day 5 hours 20 minutes gives "1
 		// Days 5 Hours".
 		if (days > 0)
@@ -184,9 +184,9 @@ public static class StringUtilities
 			int r, g, b;
 			if (array.Length == 3 && int.TryParse(array[0], out r) && int.TryParse(array[1], out g) && int.TryParse(array[2], out b))
 			{
-				result.r = (float)r / 255f;
-				result.g = (float)g / 255f;
-				result.b = (float)b / 255f;
+				result.r = r / 255f;
+				result.g = g / 255f;
+				result.b = b / 255f;
 			}
 		}
 		return result;
