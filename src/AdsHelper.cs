@@ -112,9 +112,7 @@ public abstract class AdsHelper : MonoBehaviour
 
     public int GetInterstitialAdsCounter(UserData userData)
     {
-        int interAdsCounter = -1;
-        interAdsCounter = userData.profile.adsCounter;
-        return interAdsCounter;
+        return userData.profile.adsCounter;
     }
     
     // SHOW INTERSTITIAL AD

@@ -25,7 +25,7 @@ public class ChooseMainFavouriteClubDialog : DialogBase
     {
         foreach (var club in clubs)
         {
-            ClubSearchElement element = UiUtilities.AddClubSearchElement(game, club, clubsParent, false, OnClubClicked);
+            UiUtilities.AddClubSearchElement(game, club, clubsParent, false, OnClubClicked);
         }
     }
 

@@ -25,7 +25,7 @@ public class ClubPlayersTab : ClubTabBase
     {
         foreach (Player player in players)
         {
-            PlayerItem playerItem = UiUtilities.AddPlayerItem(game, player, playersParent, false, false, false);
+            UiUtilities.AddPlayerItem(game, player, playersParent, false, false, false);
         }
     }
 }

@@ -110,9 +110,7 @@ public class FootballDataCompetitionCard : WidgetBase
     /// </summary>
     private string GetJsonToParse(string json)
     {
-        string jsonToParse = string.Empty;
-        jsonToParse = "{ \"Items\": " + json + " }";
-        return jsonToParse;
+        return "{ \"Items\": " + json + " }";
     }
 
     protected override void OnDestroy()

@@ -81,9 +81,7 @@ public class FootballDataTabBase : ReloadPullDownTab
     
     private string GetJsonToParse(string json)
     {
-        string finalJsonToParse = String.Empty;
-        finalJsonToParse = "{ \"Items\": " + json + " }";
-        return finalJsonToParse;
+        return "{ \"Items\": " + json + " }";
     }
 
     protected virtual void AddMatches(FootballDataMatch[] matches)
@@ -127,16 +125,13 @@ public class FootballDataTabBase : ReloadPullDownTab
         }
         
         List<int> competitionsOrder = new List<int>(matchesByLeague.Keys);
-        // This names the same list, not a copy, so priorityLeagues itself is extended and
-        // reversed.
-        List<int> priorityLeagues2 = priorityLeagues;
-        priorityLeagues2.AddRange(FootballDataConstants.FOOTBALL_DATA_COMPETITIONS_PRIORITY_LIST);
+        priorityLeagues.AddRange(FootballDataConstants.FOOTBALL_DATA_COMPETITIONS_PRIORITY_LIST);
         // After the reverse, the first priority league has the highest index, and leagues not in
         // the list get -1. Sorting by index in descending order puts them last, keeping their
         // dictionary order.
-        priorityLeagues2.Reverse();
+        priorityLeagues.Reverse();
 
-        competitionsOrder = competitionsOrder.OrderByDescending(d => priorityLeagues2.IndexOf(d)).ToList();
+        competitionsOrder = competitionsOrder.OrderByDescending(d => priorityLeagues.IndexOf(d)).ToList();
 
         foreach (int leagueId in competitionsOrder)
         {

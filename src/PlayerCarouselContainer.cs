@@ -105,7 +105,7 @@ public class PlayerCarouselContainer : PlayerContainerBase
 		{
 			Player playerTransfer = playerTransfers[i];
 
-			PlayerTransferCard playerTransferCard = UiUtilities.AddPlayerTransferCard(game, playerTransfer, playersParent);
+			UiUtilities.AddPlayerTransferCard(game, playerTransfer, playersParent);
 		}
 
 		AdjustCarouselAreaSize(playersParent, playerTransfers.Count, PLAYER_CARD_WIDTH);

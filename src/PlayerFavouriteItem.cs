@@ -121,8 +121,7 @@ public class PlayerFavouriteItem : PlayerItemBase
     /// </summary>
     IEnumerator ScrollToPosition_Routine(float position, float time)
     {
-        float tFinal = 0f;
-        float t = tFinal;
+        float t = 0f;
 
         while (t < time)
         {

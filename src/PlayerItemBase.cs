@@ -54,11 +54,8 @@ public class PlayerItemBase : PlayerWidgetBase
 
         UiUtilities.UpdatePlayerRatingBackground(game.SpritePool, player.GetCurrentAbility(), imageCA, textCA);
 
-        bool trendingIconShown = false;
-
         if (game.IsTrendingPlayer(player.StaffID))
         {
-            trendingIconShown = true;
             // 15 is the gap passed for placing the icon after the name.
             UiUtilities.ShowIconAfterText(trendingIconTransform, textPlayerName, 15);
         }

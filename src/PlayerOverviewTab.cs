@@ -304,7 +304,7 @@ public class PlayerOverviewTab : PlayerTabBase
 
 		for (int i = 0; i < count; i++)
 		{
-			ClubItem clubItem = UiUtilities.AddClubItem(game, clubs[i], rumoursContentParent);
+			UiUtilities.AddClubItem(game, clubs[i], rumoursContentParent);
 		}
 
 		// add the view more button

@@ -814,12 +814,12 @@ public class UiUtilities : MonoBehaviour
 	{
 		// The player's full name becomes the dialog title. The callback is passed on to the
 		// generic dialog together with the localised Yes and No labels.
-		GenericDialog dialog = uiManager.ShowGenericDialog(player.GetFullName(), bodyText, Singleton<LocalisationManager>.Instance.GetGenericString("Yes"), Singleton<LocalisationManager>.Instance.GetGenericString("No"), callback);
+		uiManager.ShowGenericDialog(player.GetFullName(), bodyText, Singleton<LocalisationManager>.Instance.GetGenericString("Yes"), Singleton<LocalisationManager>.Instance.GetGenericString("No"), callback);
 	}
 
 	public static void ShowFavouriteClubConfirmationDialog(Club club, UIManager uiManager, string bodyText, UnityAction callback)
 	{
-		GenericDialog dialog = uiManager.ShowGenericDialog(club.ClubName, bodyText, Singleton<LocalisationManager>.Instance.GetGenericString("Yes"), Singleton<LocalisationManager>.Instance.GetGenericString("No"), callback);
+		uiManager.ShowGenericDialog(club.ClubName, bodyText, Singleton<LocalisationManager>.Instance.GetGenericString("Yes"), Singleton<LocalisationManager>.Instance.GetGenericString("No"), callback);
 	}
 
 	// ********************** OTHERS ********************** 

@@ -118,8 +118,6 @@ public class WebServicesHelper : MonoBehaviour
 
 	private string GetJsonToParse(string json, QUERY_MODE queryMode)
     {
-		string jsonToParse = string.Empty;
-
         bool isFromFootballData = (queryMode == QUERY_MODE.FOOTBALL_DATA);
         bool isFromGetUrlAndVersion = (queryMode == QUERY_MODE.GET_URL_AND_VERSION);
 
@@ -129,9 +127,7 @@ public class WebServicesHelper : MonoBehaviour
             json = EncryptHelper.DecryptString(json, "YOUR_AES_KEY");
 		}
 
-        jsonToParse = "{ \"Items\": " + json + " }";
-
-		return jsonToParse;
+        return "{ \"Items\": " + json + " }";
     }
 
     public void NotifyAction(string url)
