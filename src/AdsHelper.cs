@@ -99,7 +99,7 @@ public abstract class AdsHelper : MonoBehaviour
             ShowInterstitialAd(); 
             // Reset happens even when ShowInterstitial finds no ad ready, so an unavailable ad
             // still costs a full cycle of 10 presses.
-            userData.profile.adsCounter = 10;
+            userData.profile.adsCounter = GameConstants.NUMBER_OF_PLAYERS_VISITED_FOR_INTERSTITIAL_AD;
         }
         else
         {

@@ -270,7 +270,7 @@ public class ClubProfileScreen : TabsContainerScreen
         }
 
         // Slightly messy, also populate overview
-        if (tabSuffix == 3)
+        if (tabSuffix == GameConstants.CLUB_PROFILE_PLAYERS_TAB_SUFFIX)
         {
             // A Players reply also fills the overview if the overview is still waiting.
             foundTab = tabsContainer.GetTab(ClubTabsType.Overview);

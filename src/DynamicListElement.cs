@@ -33,7 +33,7 @@ public class DynamicListElement : WidgetBase
         int type = dynamicList.dynamic_list_type;
         switch (type)
         {
-            case 100:
+            case DynamicList.TYPE_NATION:
                 icon.sprite = game.SpritePool.GetFlagSprite(dynamicList.dynamic_list_type_objectid);
                 break;
             default:

@@ -396,7 +396,7 @@ public class Game : MonoBehaviour
         GameRequester.RequestUrlAndVersion();
         // The watchdog shows a retry dialog after 20 seconds if the response has not come, but the
         // WaitUntil below keeps waiting, so a later response still lets loading go on.
-        serverTimeoutRoutine = StartCoroutine(ServerTimeout_Routine(20));
+        serverTimeoutRoutine = StartCoroutine(ServerTimeout_Routine(GameConstants.INITIAL_SERVER_TIMEOUT_SECONDS));
         yield return new WaitUntil(() => GameHandler.UrlAndVersionReceived);
         // Stopping the watchdog as soon as the flag is set keeps a slow but successful response
         // from raising the error dialog afterwards.
@@ -437,7 +437,7 @@ public class Game : MonoBehaviour
         GameRequester.RequestUserData();
         // Same watchdog pattern as for the version request: it shows a dialog after 20 seconds
         // without cancelling the wait.
-        serverTimeoutRoutine = StartCoroutine(ServerTimeout_Routine(20));
+        serverTimeoutRoutine = StartCoroutine(ServerTimeout_Routine(GameConstants.INITIAL_SERVER_TIMEOUT_SECONDS));
         yield return new WaitUntil(() => UserDataStatus != USER_DATA_REQUEST_STATUS.IN_PROGRESS);
         StopCoroutine(serverTimeoutRoutine);
         serverTimeoutRoutine = null;
@@ -572,9 +572,9 @@ public class Game : MonoBehaviour
         AutoRefreshHelper = gameObject.AddComponent<AutoRefreshHelper>();
         // Refresh intervals are in seconds, passed straight to AutoRefreshHelper: 300 for trending
         // and top transfers, 180 for transfers and rumours.
-        AutoRefreshHelper.Add(AutoRefreshHelper.TRENDING, 300, GameRequester.RequestTrendingPlayers);
+        AutoRefreshHelper.Add(AutoRefreshHelper.TRENDING, GameConstants.AUTO_REFRESH_TRENDING_PLAYERS_SECONDS, GameRequester.RequestTrendingPlayers);
         AutoRefreshHelper.Add(AutoRefreshHelper.TRANSFERS, 180, GameRequester.RequestPlayerTransfersData);
-        AutoRefreshHelper.Add(AutoRefreshHelper.RUMOURS, 180, GameRequester.RequestPlayerRumoursData);
+        AutoRefreshHelper.Add(AutoRefreshHelper.RUMOURS, GameConstants.AUTO_REFRESH_TRANSFER_RUMOURS_SECONDS, GameRequester.RequestPlayerRumoursData);
         AutoRefreshHelper.Add(AutoRefreshHelper.TOP_TRANSFERS, 300, GameRequester.RequestPlayerTopTransfersData);
 
         loadingScreen.IncrementProgress(0.05f);
@@ -866,7 +866,7 @@ public class Game : MonoBehaviour
     public void RandomiseRecommendedPlayers()
     {
         // Get 20 random players
-        RecommendedPlayersDisplay = PlayerUtilities.GetRandomPlayersFromList(RecommendedPlayers, 20);
+        RecommendedPlayersDisplay = PlayerUtilities.GetRandomPlayersFromList(RecommendedPlayers, GameConstants.NUMBER_OF_RECOMMENDED_PLAYERS_TO_SHOW);
         // Sort them by random index
         RecommendedPlayersDisplay = RecommendedPlayersDisplay.OrderBy(x => UnityEngine.Random.value).ToList();
 
@@ -897,7 +897,7 @@ public class Game : MonoBehaviour
     public void RandomisePlayerTodaysBirthdays()
     {
         // Get 20 random players
-        PlayerTodaysBirthdaysDisplay = PlayerUtilities.GetRandomPlayersFromList(PlayerTodaysBirthdays, 20);
+        PlayerTodaysBirthdaysDisplay = PlayerUtilities.GetRandomPlayersFromList(PlayerTodaysBirthdays, GameConstants.NUMBER_OF_PLAYER_TODAYS_BIRTHDAYS_TO_SHOW);
         // Sort the by descending ability
         PlayerTodaysBirthdaysDisplay = PlayerTodaysBirthdaysDisplay.OrderByDescending(x => x.GetCurrentAbility()).ToList();
 

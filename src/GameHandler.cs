@@ -157,7 +157,7 @@ public class GameHandler
 			// This removes clubs with this reserved ID from the list held by the response as well,
 			// since the list is not copied. Every handler below, including counts of one, sees the
 			// filtered list.
-			clubs.RemoveAll((Club c) => c.ClubID == 99999999);
+			clubs.RemoveAll((Club c) => c.ClubID == GameConstants.UNATTACHED_PLAYERS_CLUB_ID);
 		}
 		List<Nation> nations = new List<Nation>();
 		DataResponseTypes.NATIONS_RESPONSE_TYPE nationResponseType = (DataResponseTypes.NATIONS_RESPONSE_TYPE)response.ResponseTypes.Nations;

@@ -49,8 +49,8 @@ public class HomeYourClubTab : GenericListTab
 
 	void OnRumoursClicked()
 	{
-		// Searches by the user's main favourite club, from page 1 with no search source.
-		game.GameRequester.PerformSearchForClubId(IOHelper.GetUserMainFavouriteClubId(Game.userData), 1, GameConstants.SEARCH_SOURCE.NONE, 7);
+		// Opens the user's main favourite club on its rumours tab, with no search source.
+		game.GameRequester.PerformSearchForClubId(IOHelper.GetUserMainFavouriteClubId(Game.userData), GameConstants.CLUB_PROFILE_OVERVIEW_TAB_SUFFIX, GameConstants.SEARCH_SOURCE.NONE, GameConstants.CLUB_PROFILE_RUMOURS_TAB_SUFFIX);
 	}
 
 	public void RemoveClubRumoursButton()

@@ -195,7 +195,7 @@ public static class IOHelper
     public static bool CanUserAddMainFavouriteClub (UserData userData)
     {
         // Cannot have more than one main club
-        if (userData != null && !userData.Equals (null)  && userData.mainFavouriteClubs != null && !userData.mainFavouriteClubs.Equals (null) && userData.mainFavouriteClubs.Count >= 1)
+        if (userData != null && !userData.Equals (null)  && userData.mainFavouriteClubs != null && !userData.mainFavouriteClubs.Equals (null) && userData.mainFavouriteClubs.Count >= GameConstants.MAX_MAIN_FAVOURITE_CLUBS)
         {
             return false;
         }
@@ -206,7 +206,7 @@ public static class IOHelper
     public static bool CanUserAddFavouriteClub (UserData userData)
     {
         // Cannot have more than 10 favourite clubs
-        if (userData != null && !userData.Equals (null)  && userData.favouriteClubs != null && !userData.favouriteClubs.Equals (null) && userData.favouriteClubs.Count >= 10)
+        if (userData != null && !userData.Equals (null)  && userData.favouriteClubs != null && !userData.favouriteClubs.Equals (null) && userData.favouriteClubs.Count >= GameConstants.MAX_FAVOURITE_CLUBS)
         {
             return false;
         }
@@ -238,7 +238,7 @@ public static class IOHelper
     {
         CreateUserDataIfNotExists(ref userData);
 
-        return AddPlayerToPlayerList(ref userData.recentPlayersSearched, player, 10);
+        return AddPlayerToPlayerList(ref userData.recentPlayersSearched, player, GameConstants.RECENT_SEARCHES_MAX_PLAYERS);
     }
 
     public static bool StoreRecentClubSearched (ref UserData userData, Club club)
@@ -270,7 +270,7 @@ public static class IOHelper
 
     public static bool CanUserAddFavouritePlayer (UserData userData)
     {
-        if (userData != null && !userData.Equals (null)  && userData.favouritePlayers != null && !userData.favouritePlayers.Equals (null) && userData.favouritePlayers.Count >= 25)
+        if (userData != null && !userData.Equals (null)  && userData.favouritePlayers != null && !userData.favouritePlayers.Equals (null) && userData.favouritePlayers.Count >= GameConstants.MAX_FAVOURITE_PLAYERS)
         {
             return false;
         }

@@ -286,7 +286,7 @@ public class Player : ObjectBase
     /// </summary>
     private void EvaluatePosition(byte positionValue)
     {
-        if (positionValue >= 18)
+        if (positionValue >= GameConstants.PLAYER_NATURAL_POSITION)
         {
             this.positionIndices.Add(this.positionIndex);
             // The strict comparison keeps the earliest position when two natural ratings tie. For
@@ -299,19 +299,19 @@ public class Player : ObjectBase
                 this.bestPositionIndex = positionIndices.Count - 1;
             }
         }
-        else if (positionValue >= 15)
+        else if (positionValue >= GameConstants.PLAYER_ACCOMPLISHED_POSITION)
         {
             this.accomplishedPositionIndices.Add(this.positionIndex);
         }
-        else if (positionValue >= 12)
+        else if (positionValue >= GameConstants.PLAYER_COMPETENT_POSITION)
         {
             this.competentPositionIndices.Add(this.positionIndex);
         }
-        else if (positionValue >= 9)
+        else if (positionValue >= GameConstants.PLAYER_UNCONVINCING_POSITION)
         {
             this.unconvincingPositionIndices.Add(this.positionIndex);
         }
-        else if (positionValue >= 5)
+        else if (positionValue >= GameConstants.PLAYER_AWKWARD_POSITION)
         {
             this.awkwardPositionIndices.Add(this.positionIndex);
         }
@@ -568,7 +568,7 @@ public class Player : ObjectBase
         {
             return this.BestPosition == 1;
         }
-        return this.StaffPlayerGoalkeeper >= 18;
+        return this.StaffPlayerGoalkeeper >= GameConstants.PLAYER_NATURAL_POSITION;
     }
 
     public bool IsOnLoan()
@@ -620,7 +620,7 @@ public class Player : ObjectBase
         // IsUnattachedPlayer.
         if (fclubid > 0 && !string.IsNullOrEmpty (this.fClubName))
         {
-            if (this.fclubid == 99999999)
+            if (this.fclubid == GameConstants.UNATTACHED_PLAYERS_CLUB_ID)
             {
                 result = Singleton<LocalisationManager>.Instance.GetPlayerOverviewString("Unattached");
             }
@@ -638,7 +638,7 @@ public class Player : ObjectBase
         // Same rule as GetClubFromName, applied to the rumoured club.
         if (rclubid > 0 && !string.IsNullOrEmpty(this.rClubName))
         {
-            if (this.rclubid == 99999999)
+            if (this.rclubid == GameConstants.UNATTACHED_PLAYERS_CLUB_ID)
             {
                 result = Singleton<LocalisationManager>.Instance.GetPlayerOverviewString("Unattached");
             }
@@ -653,7 +653,7 @@ public class Player : ObjectBase
     public bool IsUnattachedPlayer()
     {
         // The code treats this club id, rather than an empty club, as unattached.
-        return this.StaffClubContracted == 99999999;
+        return this.StaffClubContracted == GameConstants.UNATTACHED_PLAYERS_CLUB_ID;
     }
 
     public int GetAge()
@@ -731,19 +731,19 @@ public class Player : ObjectBase
             // The bands are tested in order, so the first match wins. For example, CA 65 / PA 82
             // is WONDERKID, CA 65 / PA 75 is ELITE_HOT_PROSPECT, and CA 50 / PA 62 (diff 12) is
             // HOT_PROSPECT.
-            if (currentAbility >= 60 && potentialAbility >= 80)
+            if (currentAbility >= GameConstants.PLAYER_WONDERKID_MINMUM_CA && potentialAbility >= GameConstants.PLAYER_WONDERKID_MINMUM_PA)
             {
                 result = PROGRESSION_LEVEL.WONDERKID;
             }
-            else if (currentAbility >= 60 && potentialAbility >= 70)
+            else if (currentAbility >= 60 && potentialAbility >= GameConstants.PLAYER_ELITE_HOT_PROSPECT_MINMUM_PA)
             {
                 result = PROGRESSION_LEVEL.ELITE_HOT_PROSPECT;
             }
-            else if (diff >= 10 && potentialAbility >= 60)
+            else if (diff >= GameConstants.PLAYER_HOT_PROSPECT_PA_CA_DIFFERENCE_THRESHOLD && potentialAbility >= GameConstants.PLAYER_HOT_PROSPECT_MINMUM_PA)
             {
                 result = PROGRESSION_LEVEL.HOT_PROSPECT;
             }
-            else if (potentialAbility >= 50)
+            else if (potentialAbility >= GameConstants.PLAYER_PROSPECT_MINMUM_PA)
             {
                 result = PROGRESSION_LEVEL.PROSPECT;
             }
@@ -768,7 +768,7 @@ public class Player : ObjectBase
         // VETERAN_WORLD_CLASS, and age 33 goalkeeper with CA 88 gives WORLD_CLASS.
         if (result == PROGRESSION_LEVEL.ESTABLISHED || result == PROGRESSION_LEVEL.VETERAN)
         {
-            if(currentAbility >= 85)
+            if(currentAbility >= GameConstants.PLAYER_WORLD_CLASS_MINIMUM_CA)
             {
                 if (result == PROGRESSION_LEVEL.VETERAN)
                 {
@@ -779,7 +779,7 @@ public class Player : ObjectBase
                     result = PROGRESSION_LEVEL.WORLD_CLASS;
                 }
             }
-            else if (currentAbility >= 70)
+            else if (currentAbility >= GameConstants.PLAYER_ELITE_MINIMUM_CA)
             {
                 if (result == PROGRESSION_LEVEL.VETERAN)
                 {
@@ -939,16 +939,16 @@ public class Player : ObjectBase
         List<int> selectedIndices = null;
         switch (positionType)
         {
-            case 15:
+            case GameConstants.PLAYER_ACCOMPLISHED_POSITION:
                 selectedIndices = this.accomplishedPositionIndices;
                 break;
-            case 12:
+            case GameConstants.PLAYER_COMPETENT_POSITION:
                 selectedIndices = this.competentPositionIndices;
                 break;
-            case 9:
+            case GameConstants.PLAYER_UNCONVINCING_POSITION:
                 selectedIndices = this.unconvincingPositionIndices;
                 break;
-            case 5:
+            case GameConstants.PLAYER_AWKWARD_POSITION:
                 selectedIndices = this.awkwardPositionIndices;
                 break;
             default:
@@ -1170,11 +1170,11 @@ public class Player : ObjectBase
         {
             weakFoot = this.StaffPlayerRightFoot;
         }
-        if(weakFoot >= 18)
+        if(weakFoot >= GameConstants.PLAYER_FOOTEDNESS_TOP)
         {
             return "Very Good";
         }
-        if(weakFoot >= 15)
+        if(weakFoot >= GameConstants.PLAYER_FOOTEDNESS_GOOD)
         {
             return "Good";
         }
@@ -1196,7 +1196,7 @@ public class Player : ObjectBase
         }
         // "Either" needs both feet at 18 or above. Otherwise the stronger side is named. A weak
         // foot of 12 or less adds "Only". Ties count as right.
-        if(strongFoot >= 18 && weakFoot >= 18)
+        if(strongFoot >= GameConstants.PLAYER_FOOTEDNESS_TOP && weakFoot >= GameConstants.PLAYER_FOOTEDNESS_TOP)
         {
             return Singleton<LocalisationManager>.Instance.GetPlayerOverviewString("Either");
         }

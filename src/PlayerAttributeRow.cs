@@ -41,15 +41,15 @@ public class PlayerAttributeRow : WidgetBase
             return colour;
         }
 
-        if (value >= 18)
+        if (value >= GameConstants.PLAYER_TOP_ATTRIBUTE)
         {
             colour = GameConstants.PLAYER_TOP_ATTRIBUTE_COLOUR;
         }
-        else if (value >= 12)
+        else if (value >= GameConstants.PLAYER_GOOD_ATTRIBUTE)
         {
             colour = GameConstants.PLAYER_GOOD_ATTRIBUTE_COLOUR;
         }
-        else if (value >= 7)
+        else if (value >= GameConstants.PLAYER_NORMAL_ATTRIBUTE)
         {
             colour = GameConstants.PLAYER_NORMAL_ATTRIBUTE_COLOUR;
         }

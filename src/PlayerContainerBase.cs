@@ -75,7 +75,7 @@ public abstract class PlayerContainerBase : WidgetBase
     /// </summary>
     IEnumerator LoadingDialogRoutine()
     {
-        yield return new WaitForSeconds(20.0f);
+        yield return new WaitForSeconds(GameConstants.LOADING_DIALOG_TIMEOUT_SECONDS);
 
         RemoveLoadingDialog();
 

@@ -253,7 +253,7 @@ public class PlayerOverviewTab : PlayerTabBase
 		{
 			// Asks for this player's rumour clubs. The reply is expected through
 			// AddPlayerClubRumours.
-			game.GameRequester.PerformSearchForPlayerId(player.StaffID, 9);
+			game.GameRequester.PerformSearchForPlayerId(player.StaffID, GameConstants.PLAYER_PROFILE_CLUB_RUMOURS_SUFFIX);
 
 			int numRumourRows = player.RumourCount;
 			VerticalLayoutGroup rumoursContentVLG = rumoursContentParent.GetComponent<VerticalLayoutGroup>();
@@ -452,28 +452,28 @@ public class PlayerOverviewTab : PlayerTabBase
 		}
 
 		// now loop through the remaining positions (accomplished)
-		List<PlayerPosition> accomplishedPositions = player.GetPlayerOtherPositions(15);
+		List<PlayerPosition> accomplishedPositions = player.GetPlayerOtherPositions(GameConstants.PLAYER_ACCOMPLISHED_POSITION);
 		for (int i = 0; i < accomplishedPositions.Count; i++)
 		{
 			AddPlayerPitchPosition(accomplishedPositions[i], GameConstants.PLAYER_PITCH_POSITION_ACCOMPLISHED_COLOUR);
 		}
 
 		// now loop through the remaining positions (competent)
-		List<PlayerPosition> competentPositions = player.GetPlayerOtherPositions(12);
+		List<PlayerPosition> competentPositions = player.GetPlayerOtherPositions(GameConstants.PLAYER_COMPETENT_POSITION);
 		for (int i = 0; i < competentPositions.Count; i++)
 		{
 			AddPlayerPitchPosition(competentPositions[i], GameConstants.PLAYER_PITCH_POSITION_COMPETENT_COLOUR);
 		}
 
 		// now loop through the remaining positions (unconvincing)
-		List<PlayerPosition> unconvincingPositions = player.GetPlayerOtherPositions(9);
+		List<PlayerPosition> unconvincingPositions = player.GetPlayerOtherPositions(GameConstants.PLAYER_UNCONVINCING_POSITION);
 		for (int i = 0; i < unconvincingPositions.Count; i++)
 		{
 			AddPlayerPitchPosition(unconvincingPositions[i], GameConstants.PLAYER_PITCH_POSITION_UNCONVINCING_COLOUR);
 		}
 
 		// now loop through the remaining positions (awkward)
-		List<PlayerPosition> awkwardPositions = player.GetPlayerOtherPositions(5);
+		List<PlayerPosition> awkwardPositions = player.GetPlayerOtherPositions(GameConstants.PLAYER_AWKWARD_POSITION);
 		for (int i = 0; i < awkwardPositions.Count; i++)
 		{
 			AddPlayerPitchPosition(awkwardPositions[i], GameConstants.PLAYER_PITCH_POSITION_AWKWARD_COLOUR);

@@ -156,15 +156,15 @@ public static class StringUtilities
 		{
 			return "£";
 		}
-		if (currencyType == 28)
+		if (currencyType == CurrencyUtilities.CURRENCY_CODE_EURO)
 		{
 			return "€";
 		}
-		if (currencyType == 87)
+		if (currencyType == CurrencyUtilities.CURRENCY_CODE_AMERICAN_DOLLAR)
 		{
 			return "$";
 		}
-		if (currencyType == 86)
+		if (currencyType == CurrencyUtilities.CURRENCY_CODE_BRITISH_POUND)
 		{
 			return "£";
 		}

@@ -49,7 +49,7 @@ public class TabBase : UIBase
     private IEnumerator LoadingDialogRoutine()
     {
         // If nothing removes the dialog within 20 seconds, a timeout message is shown instead.
-        yield return new WaitForSeconds(20);
+        yield return new WaitForSeconds(GameConstants.LOADING_DIALOG_TIMEOUT_SECONDS);
 
         // Stop loading dialog
         RemoveLoadingDialog(false);

@@ -429,7 +429,7 @@ public class UIManager : MonoBehaviour {
     private IEnumerator LoadingDialogRoutine() {
         // If no RemoveLoadingDialog call arrives within 20 seconds, the overlay is replaced by a
         // timeout message with no callback.
-        yield return new WaitForSeconds(20f);
+        yield return new WaitForSeconds(GameConstants.LOADING_DIALOG_TIMEOUT_SECONDS);
         RemoveLoadingDialog();
         ShowGenericDialog(Singleton<LocalisationManager>.Instance.GetString("RequestTimeout_Title"), Singleton<LocalisationManager>.Instance.GetString("RequestTimeout_Message"), Singleton<LocalisationManager>.Instance.GetGenericString("Ok"), null);
     }

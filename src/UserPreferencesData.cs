@@ -9,7 +9,7 @@ public class UserPreferencesData
 	public UserPreferencesData()
 	{
 		language = "eng";
-		currencyId = 86;
+		currencyId = CurrencyUtilities.CURRENCY_CODE_BRITISH_POUND;
 		units = PlayerUtilities.UnitsValue.Metric;
 		wage = PlayerUtilities.WageValue.Weekly;
         notifications = NotificationsManager.NotificationsSettings.All;

@@ -9,7 +9,7 @@ public class UserProfile
 	/// </summary>
 	public UserProfile()
 	{
-		adsCounter = 10;
+		adsCounter = GameConstants.INITIAL_NUMBER_OF_PLAYERS_VISITED_FOR_INTERSTITIAL_AD;
 		tokens = new UserTokens();
 		tokensPriceList = new List<TokenRule>();
 		rewardedVideosWatchedToday = 0;
