@@ -12,7 +12,6 @@ public class PlayerUiUtilities : MonoBehaviour
     /// </summary>
     public static int GetBestFitAbilityWheel(int ca, int pa)
     {
-        // A fix to work out the correct wheel to display due to ACL-1332
         float PAPercentage = ((ca * 100) / (float)pa);
         float nearest5mod = PAPercentage % 5f;
         float nearest5 = PAPercentage - nearest5mod;
