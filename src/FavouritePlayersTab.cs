@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public class FavouritePlayersTab : GenericListTab
 {
     private List<Player> favouritePlayersList;
-    private UnityEngine.GameObject noFavouritesElement;
+    private NoFavouritesContent noFavouritesContent;
 
     public override void Init()
     {
@@ -28,10 +28,10 @@ public class FavouritePlayersTab : GenericListTab
             favouritePlayersList = Game.userData.favouritePlayers;
         }
 
-        if (noFavouritesElement != null)
+        if (noFavouritesContent != null)
         {
-            UnityEngine.Object.Destroy(noFavouritesElement);
-            noFavouritesElement = null;
+            UnityEngine.Object.Destroy(noFavouritesContent.gameObject);
+            noFavouritesContent = null;
         }
 
         if (favouritePlayersList.Count > 0)
@@ -43,9 +43,8 @@ public class FavouritePlayersTab : GenericListTab
         {
             UnityEngine.GameObject prefab = game.PrefabPool.GetPrefab("UI/Screens/Favourites/NoFavouritesContent");
             UnityEngine.GameObject element = UnityEngine.Object.Instantiate(prefab);
-            noFavouritesElement = element;
             element.transform.SetParent(contentContainer, false);
-            NoFavouritesContent noFavouritesContent = element.GetComponent<NoFavouritesContent>();
+            noFavouritesContent = element.GetComponent<NoFavouritesContent>();
             noFavouritesContent.Init(true);
 
             // Hidden so that only the placeholder shows.
