@@ -51,11 +51,14 @@ public class CompareAndAdvancedSearchTests : AppTest
         Assert.True(Wait(() => App.CurrentScreen is AdvancedSearchScreen), App.Render());
     }
 
+    /// <summary>Taps an advanced search row's button, the first control under its title.</summary>
+    void OpenRow(string title) => TapLine(App.Render().Split('\n').SkipWhile(l => l.Trim() != title).First(l => l.StartsWith("[")));
+
     [Fact]
     public void AdvancedSearchSpendsTokensAndListsThePlayersOfTheChosenPositions()
     {
         OpenAdvancedSearch();
-        TapLine(App.Render().Split('\n').SkipWhile(l => l.Trim() != "Position").First(l => l.StartsWith("[")));   // the row's button, under its title
+        OpenRow("Position");
         Tap("button: ST");
         Tap("button: AMC");
         Tap("searchButton");
@@ -71,7 +74,7 @@ public class CompareAndAdvancedSearchTests : AppTest
     public void TheNationSelectorStepsOnFromTheFirstNationPickedInTheListAfterTheLast()
     {
         OpenAdvancedSearch();
-        TapLine(App.Render().Split('\n').SkipWhile(l => l.Trim() != "Nationality").First(l => l.StartsWith("[")));
+        OpenRow("Nationality");
         foreach (string nation in new[] { "Spain", "Brazil" })
         {
             Tap("listButton");
