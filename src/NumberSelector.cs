@@ -55,14 +55,16 @@ public class NumberSelector : SelectorBase
     {
         Value = value;
 
-        // At the lower bound only less is disabled, and more keeps whatever state it had.
+        // At a bound the button that would pass it is disabled and the other one enabled.
         if (Value <= minValue)
         {
             DisableLessButton();
+            EnableMoreButton();
         }
         else if (Value >= maxValue)
         {
             DisableMoreButton();
+            EnableLessButton();
         }
         else
         {
